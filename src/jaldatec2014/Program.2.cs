@@ -13,7 +13,6 @@ namespace jaldatec
         public delegate void DelegateCreateWait();
         private static Properties.Settings settings = new jaldatec.Properties.Settings();
         public static Server server = new Server();
-        private static Database db;
         private static string xmlfile = "jaldatec.xml";
         private static XmlDocument xmldoc = null;
         public static string server_name = "";
@@ -28,7 +27,6 @@ namespace jaldatec
         private static string lastfriendlyname = "";
         private static string lastcolumnname = "";
 
-        private static OleDbConnection connection;
 
 
         private static void UpdatePartitions(bool reset)

@@ -29,7 +29,7 @@ namespace jaldatec
 
             c.Dimensions.Remove(t);
 
-            Dimension d;
+            Microsoft.AnalysisServices.Dimension d;
             d = db.Dimensions.FindByName("Sales Attributes");
             if (d != null)
             {
@@ -1042,7 +1042,7 @@ namespace jaldatec
 
             }
 
-            Hierarchy hier;
+            Microsoft.AnalysisServices.Hierarchy hier;
 
             hier = d.Hierarchies.Add(GetMapping("Sales Details"), "Sales Details");
             hier.Description = "Per periode - Filiaal/Webshops/Kantoor.  Geen webzuilen, deze worden aangezien als een (fysiek) filiaal !";

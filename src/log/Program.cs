@@ -619,7 +619,7 @@ namespace jaldatec
         }
         private static bool InitXml()
         {
-            xmlpath = Application.StartupPath + "\\" + xmlfile;
+            xmlpath = Path.Combine(Application.StartupPath, xmlfile);
             if (arguments == false && File.Exists(xmlpath))
             {
                 xmldoc = new XmlDocument();
