@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Reflection;
+using System.Xml;
 using Xunit;
 
 namespace jaldatec.Tests
@@ -18,6 +21,33 @@ namespace jaldatec.Tests
             Call("MakeCalculationsDummy", args);
             string script = (string)args[0];
             Assert.Equal("\nCALCULATE;\nCREATE MEMBER CURRENTCUBE.[Measures].[Marge] AS null, FORMAT_STRING = \"#,0\", VISIBLE = 1;\n", script);
+        }
+        [Fact]
+        public void MappingsGiveTheChosenLanguageAndAddMissingCaptions()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jaldatec-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<settings><translations><translation>1043</translation></translations><mappings>" +
+                "<mapping><caption>Artikel</caption><translation id=\"1043\">Artikel NL</translation></mapping></mappings></settings>");
+            FieldInfo xmlfile = typeof(Program).GetField("xmlfile", BindingFlags.NonPublic | BindingFlags.Static);
+            object original = xmlfile.GetValue(null);
+            try
+            {
+                xmlfile.SetValue(null, file);
+                Program.arguments = false;
+                Assert.True((bool)Call("InitXml"));
+                Assert.Equal("Artikel NL", Call("GetMapping", "Artikel"));
+                Assert.Equal("Kleur", Call("GetMapping", "Kleur"));
+                Call("CloseXml");
+            }
+            finally
+            {
+                xmlfile.SetValue(null, original);
+                typeof(Program).GetField("xmldoc", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                typeof(Program).GetField("update", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            }
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            Assert.Equal("Kleur 1043", doc.SelectSingleNode("/settings/mappings/mapping[caption = 'Kleur']/translation[@id = 1043]").InnerText);
         }
     }
 }
