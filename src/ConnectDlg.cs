@@ -33,7 +33,6 @@ namespace jaldatec
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Fout bij verbinden", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                DialogResult = DialogResult.None;
             }
         }
     }
