@@ -41,10 +41,8 @@ namespace Microsoft.AnalysisServices
             return item;
         }
         public bool Contains(string id) { return Find(id) != null; }
-        public bool Contains(T item) { return items.Contains(item); }
         public bool ContainsName(string name) { return FindByName(name) != null; }
         public int IndexOf(string id) { return items.FindIndex(i => i.ID == id); }
-        public int IndexOf(T item) { return items.IndexOf(item); }
         public int IndexOfName(string name) { return items.FindIndex(i => i.Name == name); }
 
         public virtual T Add(string name) { return Add(name, name); }

@@ -7,17 +7,17 @@ using System.Data.OleDb;
 
 namespace Microsoft.AnalysisServices
 {
-    public enum UpdateOptions { Default, ExpandFull, AlterDependents }
-    public enum AnalysisState { Unprocessed, PartiallyProcessed, Processed }
-    public enum DimensionType { Regular, Time, Geography, Products, Customers }
+    public enum UpdateOptions { Default, ExpandFull }
+    public enum AnalysisState { Unprocessed, Processed }
+    public enum DimensionType { Regular }
     public enum UnknownMemberBehavior { None, Visible, Hidden }
     public enum DimensionStorageMode { Molap, Rolap }
-    public enum StorageMode { Molap, Rolap, Holap }
+    public enum StorageMode { Molap, Rolap }
     public enum KeyErrorLimitAction { StopProcessing, StopLogging }
     public enum ErrorOption { ReportAndContinue, IgnoreError, ReportAndStop }
     public enum AttributeUsage { Regular, Key, Parent }
     public enum OrderBy { Name, Key, AttributeKey, AttributeName }
-    public enum NullProcessing { Automatic, Preserve, Error, UnknownMember, ZeroOrBlank }
+    public enum NullProcessing { Automatic, Preserve, UnknownMember, ZeroOrBlank }
     public enum MeasureGroupAttributeType { Regular, Granularity, Key }
     public enum RelationshipType { Flexible, Rigid }
 

@@ -1,3 +1,5 @@
+-- Sample relational database for SQLite (stand-in for the SQL Server database behind the cube):
+-- the merchandise levels, the measure groups' partition tables and the dim views' columns per level.
 CREATE TABLE [All$RetMerchandise Level] ([No_] int, [Description] varchar(30), [Size] decimal);
 INSERT INTO [All$RetMerchandise Level] VALUES (0, 'Totaal   ', 0);
 INSERT INTO [All$RetMerchandise Level] VALUES (1, 'Afdeling   ', 1);
