@@ -22,12 +22,9 @@ namespace jaldatec.Tests
             string script = (string)args[0];
             Assert.Equal("\nCALCULATE;\nCREATE MEMBER CURRENTCUBE.[Measures].[Marge] AS null, FORMAT_STRING = \"#,0\", VISIBLE = 1;\n", script);
         }
-        [Fact]
-        public void MappingsGiveTheChosenLanguageAndAddMissingCaptions()
+        // Loads file as jaldatec.xml the way InitXml does it at the start, runs the test, then unloads it.
+        internal static void WithXml(string file, Action run)
         {
-            string file = Path.Combine(Path.GetTempPath(), "jaldatec-" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(file, "<settings><translations><translation>1043</translation></translations><mappings>" +
-                "<mapping><caption>Artikel</caption><translation id=\"1043\">Artikel NL</translation></mapping></mappings></settings>");
             FieldInfo xmlfile = typeof(Program).GetField("xmlfile", BindingFlags.NonPublic | BindingFlags.Static);
             object original = xmlfile.GetValue(null);
             try
@@ -35,9 +32,7 @@ namespace jaldatec.Tests
                 xmlfile.SetValue(null, file);
                 Program.arguments = false;
                 Assert.True((bool)Call("InitXml"));
-                Assert.Equal("Artikel NL", Call("GetMapping", "Artikel"));
-                Assert.Equal("Kleur", Call("GetMapping", "Kleur"));
-                Call("CloseXml");
+                run();
             }
             finally
             {
@@ -45,9 +40,34 @@ namespace jaldatec.Tests
                 typeof(Program).GetField("xmldoc", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 typeof(Program).GetField("update", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             }
+        }
+        [Fact]
+        public void MappingsGiveTheChosenLanguageAndAddMissingCaptions()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jaldatec-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<settings><translations><translation>1043</translation></translations><mappings>" +
+                "<mapping><caption>Artikel</caption><translation id=\"1043\">Artikel NL</translation></mapping></mappings></settings>");
+            WithXml(file, () =>
+            {
+                Assert.Equal("Artikel NL", Call("GetMapping", "Artikel"));
+                Assert.Equal("Kleur", Call("GetMapping", "Kleur"));
+                Call("CloseXml");
+            });
             XmlDocument doc = new XmlDocument();
             doc.Load(file);
             Assert.Equal("Kleur 1043", doc.SelectSingleNode("/settings/mappings/mapping[caption = 'Kleur']/translation[@id = 1043]").InnerText);
+        }
+        [Fact]
+        public void FullUpdateWithALanguageChosenRunsAgainOnceTheCaptionsAreTranslated()
+        {
+            Sample sample = new Sample();
+            string file = Path.Combine(sample.Folder, "jaldatec.xml");
+            File.WriteAllText(file, "<settings><translations><translation>1033</translation></translations><mappings /></settings>");
+            WithXml(file, () =>
+            {
+                Assert.Equal(0, sample.Run(dlg => dlg.checkBoxMerchandiseLevels.Checked = true));
+                Assert.Equal(0, sample.Run(dlg => dlg.checkBoxMerchandiseLevels.Checked = true));
+            });
         }
     }
 }

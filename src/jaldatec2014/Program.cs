@@ -1173,7 +1173,7 @@ namespace jaldatec
             {
                 RegularMeasureGroupDimension rmgd = new RegularMeasureGroupDimension(cd.ID);
                 c.MeasureGroups.FindByName("TE").Dimensions.Add(rmgd);
-                MeasureGroupAttribute mga = rmgd.Attributes.Add(cd.Dimension.Attributes.GetByName("Key Sales Attributes").ID);
+                MeasureGroupAttribute mga = rmgd.Attributes.Add(cd.Dimension.Attributes.Find("Key Sales Attributes").ID);
                 mga.Type = MeasureGroupAttributeType.Granularity;
                 mga.KeyColumns.Add(CreateDataItem(view, "dbo_fact TE", "Sales Origin Type"));
                 mga.KeyColumns.Add(CreateDataItem(view, "dbo_fact TE", "Sales Origin Code"));
@@ -1188,7 +1188,7 @@ namespace jaldatec
             {
                 RegularMeasureGroupDimension rmgd = new RegularMeasureGroupDimension(cd.ID);
                 c.MeasureGroups.FindByName("TEF").Dimensions.Add(rmgd);
-                MeasureGroupAttribute mga = rmgd.Attributes.Add(cd.Dimension.Attributes.GetByName("Key Sales Attributes").ID);
+                MeasureGroupAttribute mga = rmgd.Attributes.Add(cd.Dimension.Attributes.Find("Key Sales Attributes").ID);
                 mga.Type = MeasureGroupAttributeType.Granularity;
                 mga.KeyColumns.Add(CreateDataItem(view, "dbo_fact TEF", "Sales Origin Type"));
                 mga.KeyColumns.Add(CreateDataItem(view, "dbo_fact TEF", "Sales Origin Code"));
@@ -1203,7 +1203,7 @@ namespace jaldatec
             {
                 RegularMeasureGroupDimension rmgd = new RegularMeasureGroupDimension(cd.ID);
                 c.MeasureGroups.FindByName("TER").Dimensions.Add(rmgd);
-                MeasureGroupAttribute mga = rmgd.Attributes.Add(cd.Dimension.Attributes.GetByName("Key Sales Attributes").ID);
+                MeasureGroupAttribute mga = rmgd.Attributes.Add(cd.Dimension.Attributes.Find("Key Sales Attributes").ID);
                 mga.Type = MeasureGroupAttributeType.Granularity;
                 mga.KeyColumns.Add(CreateDataItem(view, "dbo_fact TER", "Sales Origin Type"));
                 mga.KeyColumns.Add(CreateDataItem(view, "dbo_fact TER", "Sales Origin Code"));
