@@ -28,7 +28,9 @@ namespace jaldatec
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.labelMessage = new System.Windows.Forms.Label();
+            this.timerDone = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // labelMessage
@@ -37,6 +39,10 @@ namespace jaldatec
             this.labelMessage.Name = "labelMessage";
             this.labelMessage.Text = "Even geduld...";
             this.labelMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // timerDone
+            // 
+            this.timerDone.Tick += new System.EventHandler(this.timerDone_Tick);
             // 
             // Wait
             // 
@@ -55,5 +61,6 @@ namespace jaldatec
         #endregion
 
         private System.Windows.Forms.Label labelMessage;
+        private System.Windows.Forms.Timer timerDone;
     }
 }

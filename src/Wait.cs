@@ -16,6 +16,16 @@ namespace jaldatec
             Program.thread = new Thread(Program.GenerateThread);
             Program.thread.SetApartmentState(ApartmentState.STA);
             Program.thread.Start();
+            timerDone.Start();
+        }
+
+        // Closes the dialog once the run has ended, also where it ended without Done
+        // (the data link dialog cancelled).
+        private void timerDone_Tick(object sender, EventArgs e)
+        {
+            if (Program.thread.IsAlive) return;
+            timerDone.Stop();
+            Close();
         }
 
         // Called from Program.thread: shows what the run is doing.

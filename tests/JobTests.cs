@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 
@@ -165,6 +167,26 @@ namespace jaldatec.Tests
 
             Assert.Equal(0, sample.Run(dlg => { dlg.checkBoxMerchandiseLevels.Checked = true; dlg.checkBoxPartitions.Checked = true; }));
             Assert.Equal(5, sample.Database().SelectNodes("//s:Partition", ns).Count);
+        }
+
+        [Fact]
+        public void CancellingTheDataLinkDialogClosesTheWaitDialog()
+        {
+            Sample sample = new Sample();
+            foreach (string dll in new[] { "Interop.ADODB.dll", "Interop.MSDASC.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll), Path.Combine(sample.Folder, dll));
+            int result = 0;
+            Thread run = new Thread(() => result = sample.Run(dlg => dlg.checkBoxMerchandiseLevels.Checked = true, dialog: true)) { IsBackground = true };
+            run.Start();
+            Form link = null;
+            for (int i = 0; i < 300 && link == null; i++)
+            {
+                Thread.Sleep(100);
+                link = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == "Data Link Properties");
+            }
+            link.Invoke(new Action(link.Close));
+            Assert.True(run.Join(30000));
+            Assert.Equal(-1, result);
         }
 
         [Fact]

@@ -39,17 +39,18 @@ namespace jaldatec.Tests
         }
 
         // Runs Program.GenerateThread as Main does after the connect dialog: dlg holds the options.
-        public int Run(Action<ConnectDlg> options, string database = "Logistics")
+        // With dialog, as a run from the connect dialog: the Wait dialog shown, which starts it.
+        public int Run(Action<ConnectDlg> options, string database = "Logistics", bool dialog = false)
         {
             Program.dlg = new ConnectDlg { server = Server, db = database };
             Program.dlg.checkBoxMerchandiseLevels.Checked = false;
             options(Program.dlg);
             Program.server_name = Server;
             Program.db_name = database;
-            Program.arguments = true;
+            Program.arguments = !dialog;
             Program.server.Connect("Data Source=" + Server);
             Program.wait = new Wait();
-            Program.GenerateThread();
+            if (dialog) Program.wait.ShowDialog(); else Program.GenerateThread();
             return (int)typeof(Program).GetField("result", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
