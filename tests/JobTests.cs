@@ -197,6 +197,32 @@ namespace jaldatec.Tests
             Assert.StartsWith("message: [All$RetMerchandise Level] is leeg !", message);
         }
 
+        // Views without the columns the rebuild checks for: no supplier colour, Component 3, Season or
+        // picture URL; or a supplier colour without the supplier article number.
+        [Theory]
+        [InlineData("Kleur Leverancier|Component 3|Season|Picture Url")]
+        [InlineData("Artikelnr Leverancier")]
+        public void FullUpdateOnViewsWithoutOptionalColumnsRefersOnlyToAttributesItMade(string columns)
+        {
+            string sql = "";
+            foreach (string view in new[] { "dim Artikel Kleur", "dim Artikel", "dim Item Attributes", "dim Sales Attributes" })
+                foreach (string column in columns.Split('|'))
+                    if (view != "dim Sales Attributes" || column.EndsWith("Leverancier"))
+                        sql += string.Format("ALTER TABLE [{0}] DROP COLUMN [{1}];", view, column);
+            Sample sample = new Sample(sql);
+            // the data source view then keys [dim Artikel Kleur] on Item No_ alone
+            string file = Path.Combine(sample.Server, "Logistics.xml");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<xs:field xpath=\"Kleur_x0020_Leverancier\"/>", ""));
+
+            Assert.Null(sample.RunError(dlg => dlg.checkBoxMerchandiseLevels.Checked = true));
+            XmlDocument doc = sample.Database();
+            XmlNamespaceManager ns = Ns(doc);
+            foreach (XmlNode dimension in doc.SelectNodes("/s:Database/s:Dimensions/s:Dimension", ns))
+                foreach (XmlNode reference in dimension.SelectNodes(".//s:AttributeID | .//s:SourceAttributeID | .//s:OrderByAttributeID", ns))
+                    Assert.True(dimension.SelectSingleNode(string.Format("s:Attributes/s:Attribute[s:ID = '{0}']", reference.InnerText), ns) != null,
+                        dimension.SelectSingleNode("s:Name", ns).InnerText + ": " + reference.InnerText);
+        }
+
         [Fact]
         public void AnUnknownDatabaseEndsInTheProgramsOwnErrorMessage()
         {

@@ -81,7 +81,7 @@ namespace jaldatec
             DimensionAttribute attrMaat = dimattr;
 
             rel = new AttributeRelationship("ML Kleur"); attrMaat.AttributeRelationships.Add(rel);
-            rel = new AttributeRelationship("Kleur Leverancier2"); attrMaat.AttributeRelationships.Add(rel);
+            rel = new AttributeRelationship("Kleur Leverancier2"); if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Kleur Leverancier") && ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Artikelnr Leverancier")) attrMaat.AttributeRelationships.Add(rel);
 
             //Kleur is composed of Vertical Component Code and Item No_
             dimattr = dimension.Attributes.Add("Kleur"); dimattr.Name = GetMapping("Kleur");
@@ -102,7 +102,7 @@ namespace jaldatec
             }
 
             //Kleur Leverancier2
-            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Kleur Leverancier"))
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Kleur Leverancier") && ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Artikelnr Leverancier"))
             {
                 dimattr = dimension.Attributes.Add("Kleur Leverancier2"); dimattr.Name = GetMapping("Kleur Leverancier2");
                 dimattr.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
@@ -173,11 +173,11 @@ namespace jaldatec
                 dimattr.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brochure"));
                 rel = new AttributeRelationship("CBrochure"); attrArt.AttributeRelationships.Add(rel);
             }
-            rel = new AttributeRelationship("CComponent 3"); attrArt.AttributeRelationships.Add(rel);
+            rel = new AttributeRelationship("CComponent 3"); if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Component 3")) attrArt.AttributeRelationships.Add(rel);
             rel = new AttributeRelationship("CLeverancier"); attrArt.AttributeRelationships.Add(rel);
             rel = new AttributeRelationship("CMerk"); attrArt.AttributeRelationships.Add(rel);
-            rel = new AttributeRelationship("CSeason"); attrArt.AttributeRelationships.Add(rel);
-            rel = new AttributeRelationship("CPicture"); attrArt.AttributeRelationships.Add(rel);
+            rel = new AttributeRelationship("CSeason"); if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Season")) attrArt.AttributeRelationships.Add(rel);
+            rel = new AttributeRelationship("CPicture"); if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url")) attrArt.AttributeRelationships.Add(rel);
             rel = new AttributeRelationship("CComponent 4"); attrArt.AttributeRelationships.Add(rel);
             rel = new AttributeRelationship("CComponent 5"); attrArt.AttributeRelationships.Add(rel);
             rel = new AttributeRelationship("CComponent 6"); attrArt.AttributeRelationships.Add(rel);
@@ -320,8 +320,11 @@ namespace jaldatec
             }
 
             //Picture
-            dimattr = dimension.Attributes.Add("CPicture"); dimattr.Name = GetMapping("CPicture");
-            dimattr.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url"));
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url"))
+            {
+                dimattr = dimension.Attributes.Add("CPicture"); dimattr.Name = GetMapping("CPicture");
+                dimattr.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url"));
+            }
 
             //Vendor
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description Sort"))
@@ -573,11 +576,14 @@ namespace jaldatec
             hie.Levels.Add(GetMapping("Artikel"), "Artikel").SourceAttributeID = "ML Artikel";
             hie.Levels.Add(GetMapping("Kleur"), "Kleur").SourceAttributeID = "ML Kleur";
 
-            hie = dimension.Hierarchies.Add(GetMapping("Merk ArtLev KlrLev Maat"), "Merk ArtLev KlrLev Maat");
-            hie.Levels.Add(GetMapping("Merk"), "Brand2").SourceAttributeID = "Brand2";
-            hie.Levels.Add(GetMapping("Artikelnr Leverancier"), "Artikelnr Leverancier2").SourceAttributeID = "Artikelnr Leverancier2";
-            hie.Levels.Add(GetMapping("Kleur Leverancier"), "Kleur Leverancier2").SourceAttributeID = "Kleur Leverancier2";
-            hie.Levels.Add(GetMapping("Maat"), "Maat").SourceAttributeID = "Maat";
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Kleur Leverancier") && ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Artikelnr Leverancier"))
+            {
+                hie = dimension.Hierarchies.Add(GetMapping("Merk ArtLev KlrLev Maat"), "Merk ArtLev KlrLev Maat");
+                hie.Levels.Add(GetMapping("Merk"), "Brand2").SourceAttributeID = "Brand2";
+                hie.Levels.Add(GetMapping("Artikelnr Leverancier"), "Artikelnr Leverancier2").SourceAttributeID = "Artikelnr Leverancier2";
+                hie.Levels.Add(GetMapping("Kleur Leverancier"), "Kleur Leverancier2").SourceAttributeID = "Kleur Leverancier2";
+                hie.Levels.Add(GetMapping("Maat"), "Maat").SourceAttributeID = "Maat";
+            }
 
             //Link Merchandise Variant to cube
             int indexBrandmodel = cube.Dimensions.IndexOf("Brand Model");

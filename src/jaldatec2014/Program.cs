@@ -130,7 +130,7 @@ namespace jaldatec
                 artikelORG.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
                 artikelORG.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Artikelnr Leverancier");
-                artikelORG.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) artikelORG.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("Submaat");
                 artikelORG.AttributeRelationships.Add(ar);
             }
@@ -160,7 +160,7 @@ namespace jaldatec
                 ar = new AttributeRelationship("Native Artikel");
                 artikelPara.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("Kleur Leverancier");
-                artikelPara.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Kleur Leverancier")) artikelPara.AttributeRelationships.Add(ar);
             }
 
             DimensionAttribute filiaalArtikel=null;
@@ -257,7 +257,7 @@ namespace jaldatec
                 artikelORG2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
                 artikelORG2.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Artikelnr Leverancier2");
-                artikelORG2.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) artikelORG2.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("Submaat2");
                 artikelORG2.AttributeRelationships.Add(ar);
             }
@@ -275,7 +275,7 @@ namespace jaldatec
                 artikelPARA2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
                 artikelPARA2.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("eArtikelnr Leverancier");
-                artikelPARA2.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) artikelPARA2.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("eSubmaat");
                 artikelPARA2.AttributeRelationships.Add(ar);
             }
@@ -313,7 +313,7 @@ namespace jaldatec
                 ar = new AttributeRelationship("Native Artikel2");
                 artikelPara.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("Kleur Leverancier2");
-                artikelPara.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Kleur Leverancier")) artikelPara.AttributeRelationships.Add(ar);
             }
 
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Kleur"))
@@ -333,7 +333,7 @@ namespace jaldatec
                 ar = new AttributeRelationship("eArtikel");
                 artikelPara.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("eKleur Leverancier");
-                artikelPara.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Kleur Leverancier")) artikelPara.AttributeRelationships.Add(ar);
             }
 
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "No_"))

@@ -139,15 +139,15 @@ namespace jaldatec
                 artikel.AttributeRelationships.Add(r);
             }
             r = new AttributeRelationship("CComponent 3");
-            artikel.AttributeRelationships.Add(r);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Component 3")) artikel.AttributeRelationships.Add(r);
             r = new AttributeRelationship("CLeverancier");
-            artikel.AttributeRelationships.Add(r);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description Sort")) artikel.AttributeRelationships.Add(r);
             r = new AttributeRelationship("CMerk");
             artikel.AttributeRelationships.Add(r);
             r = new AttributeRelationship("CSeason");
-            artikel.AttributeRelationships.Add(r);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Season")) artikel.AttributeRelationships.Add(r);
             r = new AttributeRelationship("CPicture");
-            artikel.AttributeRelationships.Add(r);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url")) artikel.AttributeRelationships.Add(r);
             r = new AttributeRelationship("CComponent 4");
             artikel.AttributeRelationships.Add(r);
             r = new AttributeRelationship("CComponent 5");
@@ -300,9 +300,12 @@ namespace jaldatec
                 attrib.Name = GetMapping("CMaatbereik");
                 attrib.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Maat_bereik"));
             }
-            attrib = dim.Attributes.Add("CPicture");
-            attrib.Name = GetMapping("CPicture");
-            attrib.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url"));
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url"))
+            {
+                attrib = dim.Attributes.Add("CPicture");
+                attrib.Name = GetMapping("CPicture");
+                attrib.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Picture Url"));
+            }
 			if ( ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description Sort") )
             {
                 attrib = dim.Attributes.Add("CLeverancier");
@@ -464,9 +467,12 @@ namespace jaldatec
             h.Levels.Add(GetMapping("Artikel"), "Artikel").SourceAttributeID = "Artikel";
             h.Levels.Add(GetMapping("Maat"), "Maat").SourceAttributeID = "Maat";
 
-            h = dim.Hierarchies.Add(GetMapping("Artikel Maat Leverancier"), "Artikel Maat Leverancier");
-            h.Levels.Add(GetMapping("Artikelnr Leverancier"), "CArtikelnr Leverancier").SourceAttributeID = "CArtikelnr Leverancier";
-            h.Levels.Add(GetMapping("Maat"), "Maat").SourceAttributeID = "Maat";
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Artikelnr Leverancier"))
+            {
+                h = dim.Hierarchies.Add(GetMapping("Artikel Maat Leverancier"), "Artikel Maat Leverancier");
+                h.Levels.Add(GetMapping("Artikelnr Leverancier"), "CArtikelnr Leverancier").SourceAttributeID = "CArtikelnr Leverancier";
+                h.Levels.Add(GetMapping("Maat"), "Maat").SourceAttributeID = "Maat";
+            }
 
             // Voeg de dimensie toe aan de cube
             int n = c.Dimensions.IndexOf("Brand Model");

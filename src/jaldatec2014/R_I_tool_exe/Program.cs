@@ -65,7 +65,7 @@ namespace jaldatec
             medKleur.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Vertical Component"));
             medKleur.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Kleur_omschr");
             ar = new AttributeRelationship("Kleur Leverancier2");
-            medKleur.AttributeRelationships.Add(ar);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Kleur Leverancier") && ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Artikelnr Leverancier")) medKleur.AttributeRelationships.Add(ar);
 
             //Kleur Leverancier
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Kleur Leverancier"))
@@ -83,7 +83,7 @@ namespace jaldatec
             }
 
             //Kleur Leverancier2
-            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Kleur Leverancier"))
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Kleur Leverancier") && ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Artikelnr Leverancier"))
             {
                 da = d.Attributes.Add("Kleur Leverancier2");
                 da.Name = GetMapping("Kleur Leverancier2");
@@ -176,7 +176,7 @@ namespace jaldatec
             }
 
             ar = new AttributeRelationship("CComponent 3");
-            medArtikel.AttributeRelationships.Add(ar);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Component 3")) medArtikel.AttributeRelationships.Add(ar);
             
             ar = new AttributeRelationship("CLeverancier");
             medArtikel.AttributeRelationships.Add(ar);
@@ -185,10 +185,10 @@ namespace jaldatec
             medArtikel.AttributeRelationships.Add(ar);
             
             ar = new AttributeRelationship("CSeason");
-            medArtikel.AttributeRelationships.Add(ar);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Season")) medArtikel.AttributeRelationships.Add(ar);
 
             ar = new AttributeRelationship("CPicture");
-            medArtikel.AttributeRelationships.Add(ar);
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Picture Url")) medArtikel.AttributeRelationships.Add(ar);
 
             ar = new AttributeRelationship("CComponent 4");
             medArtikel.AttributeRelationships.Add(ar);
@@ -397,9 +397,12 @@ namespace jaldatec
                 da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Maat_bereik"));
             }
 
-            da = d.Attributes.Add("CPicture");
-            da.Name = GetMapping("CPicture");
-            da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Picture Url"));
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Picture Url"))
+            {
+                da = d.Attributes.Add("CPicture");
+                da.Name = GetMapping("CPicture");
+                da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Picture Url"));
+            }
 
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Vendor Description Sort"))
             {
@@ -783,11 +786,14 @@ namespace jaldatec
             MLevel.SourceAttributeID = "Kleur";
 
             // Leverancier
-            h = d.Hierarchies.Add(GetMapping("Artikel Kleur Leverancier"), "Artikel Kleur Leverancier");
-            MLevel = h.Levels.Add(GetMapping("Artikelnr Leverancier"), "Artikelnr Leverancier");
-            MLevel.SourceAttributeID = "Artikelnr Leverancier";
-            MLevel = h.Levels.Add(GetMapping("Kleur Leverancier"), "Kleur Leverancier");
-            MLevel.SourceAttributeID = "Kleur Leverancier2";
+            if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Kleur Leverancier") && ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Artikelnr Leverancier"))
+            {
+                h = d.Hierarchies.Add(GetMapping("Artikel Kleur Leverancier"), "Artikel Kleur Leverancier");
+                MLevel = h.Levels.Add(GetMapping("Artikelnr Leverancier"), "Artikelnr Leverancier");
+                MLevel.SourceAttributeID = "Artikelnr Leverancier";
+                MLevel = h.Levels.Add(GetMapping("Kleur Leverancier"), "Kleur Leverancier");
+                MLevel.SourceAttributeID = "Kleur Leverancier2";
+            }
             #endregion
 
             #endregion

@@ -97,15 +97,15 @@ namespace jaldatec
                 aArtikel.AttributeRelationships.Add(ar);
             }
             ar = new AttributeRelationship("CComponent 3");
-            aArtikel.AttributeRelationships.Add(ar);
+            if (ExistsDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Component 3")) aArtikel.AttributeRelationships.Add(ar);
             ar = new AttributeRelationship("CLeverancier");
             aArtikel.AttributeRelationships.Add(ar);
             ar = new AttributeRelationship("CMerk");
             aArtikel.AttributeRelationships.Add(ar);
             ar = new AttributeRelationship("CSeason");
-            aArtikel.AttributeRelationships.Add(ar);
+            if (ExistsDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Season")) aArtikel.AttributeRelationships.Add(ar);
             ar = new AttributeRelationship("CPicture");
-            aArtikel.AttributeRelationships.Add(ar);
+            if (ExistsDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Picture Url")) aArtikel.AttributeRelationships.Add(ar);
             ar = new AttributeRelationship("CComponent 4");
             aArtikel.AttributeRelationships.Add(ar);
             ar = new AttributeRelationship("CComponent 5");
@@ -257,9 +257,12 @@ namespace jaldatec
                 da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Maat_bereik"));
             }
 
-            da = d.Attributes.Add("CPicture");
-            da.Name = GetMapping("CPicture");
-            da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Picture Url"));
+            if (ExistsDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Picture Url"))
+            {
+                da = d.Attributes.Add("CPicture");
+                da.Name = GetMapping("CPicture");
+                da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Picture Url"));
+            }
             if (ExistsDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", "Vendor Description Sort"))
             {
                 da = d.Attributes.Add("CLeverancier");
