@@ -184,7 +184,10 @@ namespace jaldatec.Tests
                 Thread.Sleep(100);
                 link = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == "Data Link Properties");
             }
-            link.Invoke(new Action(link.Close));
+            // as a user cancels: pressing Cancel moves the focus (and Mono's caret) off the text box first
+            Button cancel = (Button)link.CancelButton;
+            link.Invoke(new Action(() => cancel.Focus()));
+            link.Invoke(new Action(cancel.PerformClick));
             Assert.True(run.Join(30000));
             Assert.Equal(-1, result);
         }
