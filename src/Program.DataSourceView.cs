@@ -13,25 +13,25 @@ namespace jaldatec
     {
         static bool ExistsDataItem(DataSourceView dsv, string FriendlyName, string columnName)
         {
-            DataTable pfsinvdtable = view.Schema.Tables[FriendlyName];
+            DataTable table = view.Schema.Tables[FriendlyName];
 
-            if(pfsinvdtable == null)
+            if(table == null)
             {
-                pfsinvdtable = FindByFriendlyName(FriendlyName);
+                table = FindByFriendlyName(FriendlyName);
             }
-            if (pfsinvdtable == null)
+            if (table == null)
             {
                 return false;
             }
 
-            if(pfsinvdtable.Columns.Contains(columnName))
+            if(table.Columns.Contains(columnName))
             {
                 return true;
             }
 
             columnName = columnName.Replace("Pfs", "ACA");
 
-            if (pfsinvdtable.Columns.Contains(columnName))
+            if (table.Columns.Contains(columnName))
             {
                 return true;
             }
@@ -43,42 +43,40 @@ namespace jaldatec
         {
             lastfriendlyname = FriendlyName;
             lastcolumnname = columnName;
-            DataTable pfsinvdtable = view.Schema.Tables[FriendlyName];
-            if(pfsinvdtable == null)
+            DataTable table = view.Schema.Tables[FriendlyName];
+            if(table == null)
             {
-                pfsinvdtable = FindByFriendlyName(FriendlyName);
+                table = FindByFriendlyName(FriendlyName);
             }
-            DataColumn pfsinvqtycolumn = pfsinvdtable.Columns[columnName];
+            DataColumn column = table.Columns[columnName];
 
-            if(pfsinvqtycolumn == null)
+            if(column == null)
             {
                 columnName = columnName.Replace("Pfs", "ACA");
-                pfsinvqtycolumn = pfsinvdtable.Columns[columnName];
+                column = table.Columns[columnName];
             }
 
-            DataItem qtyItem = new DataItem(pfsinvdtable.TableName, columnName, OleDbTypeConverter.GetRestrictedOleDbType(pfsinvqtycolumn.DataType));
-            return qtyItem;
+            return new DataItem(table.TableName, columnName, OleDbTypeConverter.GetRestrictedOleDbType(column.DataType));
         }
 
         static DataItem CreateDataItemString(DataSourceView dsv, string FriendlyName, string columnName)
         {
             lastfriendlyname = FriendlyName;
             lastcolumnname = columnName;
-            DataTable pfsinvdtable = view.Schema.Tables[FriendlyName];
-            if (pfsinvdtable == null)
+            DataTable table = view.Schema.Tables[FriendlyName];
+            if (table == null)
             {
-                pfsinvdtable = FindByFriendlyName(FriendlyName);
+                table = FindByFriendlyName(FriendlyName);
             }
-            DataColumn pfsinvqtycolumn = pfsinvdtable.Columns[columnName];
+            DataColumn column = table.Columns[columnName];
 
-            if (pfsinvqtycolumn == null)
+            if (column == null)
             {
                 columnName = columnName.Replace("Pfs", "ACA");
-                pfsinvqtycolumn = pfsinvdtable.Columns[columnName];
+                column = table.Columns[columnName];
             }
 
-            DataItem qtyItem = new DataItem(pfsinvdtable.TableName, columnName, OleDbTypeConverter.GetRestrictedOleDbType(Type.GetType("System.String")));
-            return qtyItem;
+            return new DataItem(table.TableName, columnName, OleDbTypeConverter.GetRestrictedOleDbType(Type.GetType("System.String")));
         }
 
         static bool UpdateDataTable(string tablename, string query)
@@ -139,15 +137,15 @@ namespace jaldatec
                     bool changed = false;
                     foreach (DataColumn dc in dt.Columns)
                     {
-                        bool ispk = true;
+                        bool notpk = true;
                         for (int i = 0; i < dt.PrimaryKey.Length; i++)
                             if (dt.PrimaryKey[i].ColumnName == dc.ColumnName)
                             {
-                                ispk = false;
+                                notpk = false;
                                 break;
                             }
 
-                        if (ispk)
+                        if (notpk)
                         {
                             changed = true;
                             dt.Columns.Remove(dc);
@@ -176,15 +174,15 @@ namespace jaldatec
                     bool changed = false;
                     foreach (DataColumn dc in dt.Columns)
                     {
-                        bool ispk = true;
+                        bool notpk = true;
                         for (int i = 0; i < dt.PrimaryKey.Length; i++)
                             if (dt.PrimaryKey[i].ColumnName == dc.ColumnName)
                             {
-                                ispk = false;
+                                notpk = false;
                                 break;
                             }
 
-                        if (ispk)
+                        if (notpk)
                         {
                             changed = true;
                             dt.Columns.Remove(dc);
@@ -212,15 +210,15 @@ namespace jaldatec
                     bool changed = false;
                     foreach (DataColumn dc in dt.Columns)
                     {
-                        bool ispk = true;
+                        bool notpk = true;
                         for (int i = 0; i < dt.PrimaryKey.Length; i++)
                             if (dt.PrimaryKey[i].ColumnName == dc.ColumnName)
                             {
-                                ispk = false;
+                                notpk = false;
                                 break;
                             }
 
-                        if (ispk)
+                        if (notpk)
                         {
                             changed = true;
                             dt.Columns.Remove(dc);
@@ -249,15 +247,15 @@ namespace jaldatec
                     bool changed = false;
                     foreach (DataColumn dc in dt.Columns)
                     {
-                        bool ispk = true;
+                        bool notpk = true;
                         for (int i = 0; i < dt.PrimaryKey.Length; i++)
                             if (dt.PrimaryKey[i].ColumnName == dc.ColumnName)
                             {
-                                ispk = false;
+                                notpk = false;
                                 break;
                             }
 
-                        if (ispk)
+                        if (notpk)
                         {
                             changed = true;
                             dt.Columns.Remove(dc);
@@ -288,15 +286,15 @@ namespace jaldatec
                     bool changed = false;
                     foreach (DataColumn dc in dt.Columns)
                     {
-                        bool ispk = true;
+                        bool notpk = true;
                         for (int i = 0; i < dt.PrimaryKey.Length; i++)
                             if (dt.PrimaryKey[i].ColumnName == dc.ColumnName)
                             {
-                                ispk = false;
+                                notpk = false;
                                 break;
                             }
 
-                        if (ispk)
+                        if (notpk)
                         {
                             changed = true;
                             dt.Columns.Remove(dc);
@@ -347,17 +345,17 @@ namespace jaldatec
             connection = new OleDbConnection();
 
             MSDASC.DataLinks link = new MSDASC.DataLinksClass();
-            ADODB.Connection connectionx = new ADODB.ConnectionClass();
-            connectionx.ConnectionString = db.DataSourceViews[0].DataSource.ConnectionString;
+            ADODB.Connection adoConnection = new ADODB.ConnectionClass();
+            adoConnection.ConnectionString = db.DataSourceViews[0].DataSource.ConnectionString;
 
-            object connectionObject = connectionx;
+            object connectionObject = adoConnection;
 
             if (!link.PromptEdit(ref connectionObject))
                 return false;
 
-            connectionx = (ADODB.Connection)connectionObject;
+            adoConnection = (ADODB.Connection)connectionObject;
 
-            connection.ConnectionString = connectionx.ConnectionString;
+            connection.ConnectionString = adoConnection.ConnectionString;
             connection.Open();
             OleDbCommand command = new OleDbCommand("select [No_], [Description], [Size] from [All$RetMerchandise Level] where [No_] > 0 group by [No_], [Description], [Size]", connection);
             OleDbDataReader reader = command.ExecuteReader();

@@ -235,7 +235,6 @@ namespace jaldatec
             wait.Message(string.Format("{0}: Scripting", "Logistics"));
 
             Scripter scripter = new Scripter();
-            StringBuilder sb = new StringBuilder();
             XmlWriterSettings settings = new XmlWriterSettings { OmitXmlDeclaration = true, Indent = true };
             string filename = string.Format("{0}.xmla", Path.GetTempFileName());
             XmlWriter writer = XmlWriter.Create(filename, settings);
@@ -244,7 +243,6 @@ namespace jaldatec
             writer.Close();
 
             XmlDocument doc = new XmlDocument();
-            string xml = sb.ToString();
             doc.Load(filename);
             XPathNavigator nav = doc.CreateNavigator();
             XmlNamespaceManager manager = new XmlNamespaceManager(nav.NameTable);
@@ -336,7 +334,6 @@ namespace jaldatec
             doc.Save(filename2);
             XmlaClient client = new XmlaClient();
             client.Connect(dlg.server);
-            String sessionId = client.SessionID;
             wait.Message(string.Format("{0}: Updating", "Logistics"));
             string script = File.ReadAllText(filename2);
             client.Send(script, null);
@@ -348,7 +345,6 @@ namespace jaldatec
             wait.Message(string.Format("Fact Measures: Scripting"));
 
             Scripter scripter = new Scripter();
-            StringBuilder sb = new StringBuilder();
             XmlWriterSettings settings = new XmlWriterSettings { OmitXmlDeclaration = true, Indent = true };
             string filename = string.Format("{0}.xmla", Path.GetTempFileName());
             XmlWriter writer = XmlWriter.Create(filename, settings);
@@ -357,7 +353,6 @@ namespace jaldatec
             writer.Close();
 
             XmlDocument doc = new XmlDocument();
-            string xml = sb.ToString();
             doc.Load(filename);
             XPathNavigator nav = doc.CreateNavigator();
             XmlNamespaceManager manager = new XmlNamespaceManager(nav.NameTable);
@@ -389,7 +384,6 @@ namespace jaldatec
             doc.Save(filename2);
             XmlaClient client = new XmlaClient();
             client.Connect(dlg.server);
-            String sessionId = client.SessionID;
             wait.Message(string.Format("Fact Measures: Updating Script"));
             string script = File.ReadAllText(filename2);
             client.Send(script, null);
@@ -401,7 +395,6 @@ namespace jaldatec
             wait.Message(string.Format("{0}: Script/Updating", dimName));
 
             Scripter scripter = new Scripter();
-            StringBuilder sb = new StringBuilder();
             XmlWriterSettings settings = new XmlWriterSettings { OmitXmlDeclaration = true, Indent = true };
             string filename = string.Format("{0}.xmla", Path.GetTempFileName());
             XmlWriter writer = XmlWriter.Create(filename, settings);
@@ -411,7 +404,6 @@ namespace jaldatec
             writer.Close();
 
             XmlDocument doc = new XmlDocument();
-            string xml = sb.ToString();
             doc.Load(filename);
             XPathNavigator nav = doc.CreateNavigator();
             XmlNamespaceManager manager = new XmlNamespaceManager(nav.NameTable);
@@ -442,7 +434,6 @@ namespace jaldatec
             doc.Save(filename2);
             XmlaClient client = new XmlaClient();
             client.Connect(dlg.server);
-            String sessionId = client.SessionID;
             string script = File.ReadAllText(filename2);
             client.Send(script, null);
             client.Disconnect();
@@ -524,7 +515,7 @@ namespace jaldatec
             bool memberskip = false;
             bool incomment = false;
             bool incomment2 = false;
-            int bracktlevel = 0;
+            int bracketlevel = 0;
             for (int i = 0; i < script.Length; i++)
             {
                 char c = script[i];
@@ -569,13 +560,13 @@ namespace jaldatec
                         case '(':
                         case '{':
                         case '[':
-                            bracktlevel++;
+                            bracketlevel++;
                             break;
 
                         case ')':
                         case '}':
                         case ']':
-                            bracktlevel--;
+                            bracketlevel--;
                             break;
                     }
 
@@ -588,7 +579,7 @@ namespace jaldatec
                     {
                         if (memberskip == true)
                         {
-                            if (bracktlevel == 0 && c == ',')
+                            if (bracketlevel == 0 && c == ',')
                             {
                                 memberskip = false;
                                 cleanscript += " null,";
@@ -599,12 +590,12 @@ namespace jaldatec
                             }
                         }
 
-                        if (bracktlevel == 0 && c == ';')
+                        if (bracketlevel == 0 && c == ';')
                         {
                             memberwritten = false;
                         }
 
-                        if (!memberskip && bracktlevel == 0)
+                        if (!memberskip && bracketlevel == 0)
                         {
                             if (cleanscript.EndsWith("AS"))
                             {
@@ -627,22 +618,22 @@ namespace jaldatec
                 xmldoc.Load(xmlpath);
                 XPathNavigator nav = xmldoc.CreateNavigator();
                 XPathNodeIterator languages = nav.Select("//translations/translation");
-                TranslationDlg dlg = new TranslationDlg();
+                TranslationDlg translationDlg = new TranslationDlg();
                 int language = -1;
                 int count = 0;
                 while (languages.MoveNext())
                 {
                     count++;
                     language = int.Parse(languages.Current.Value);
-                    dlg.AddItem(language);
+                    translationDlg.AddItem(language);
                 }
                 if (count > 1)
                 {
-                    if (dlg.ShowDialog() != DialogResult.OK)
+                    if (translationDlg.ShowDialog() != DialogResult.OK)
                     {
                         return false;
                     }
-                    lcid = dlg.selectedTranslation;
+                    lcid = translationDlg.selectedTranslation;
                 }
                 else
                 {

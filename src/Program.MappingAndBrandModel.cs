@@ -17,7 +17,7 @@ namespace jaldatec
             string xpath = "/settings/mappings/mapping[caption = \"" + name + "\"]";
             XPathNavigator navigator = xmldoc.CreateNavigator();
             XPathNodeIterator node = navigator.Select(xpath);
-            bool notfound = false;
+            bool found = false;
 
             while(node.MoveNext())
             {
@@ -26,9 +26,9 @@ namespace jaldatec
                 XPathNodeIterator trans = node.Current.Select(xpath);
                 while(trans.MoveNext())
                     return trans.Current.Value;
-                notfound = true;
+                found = true;
             }
-            if(!notfound)
+            if(!found)
             {
                 XmlNode mappings = xmldoc.SelectSingleNode("/settings/mappings");
                 navigator = mappings.CreateNavigator();
@@ -192,7 +192,7 @@ namespace jaldatec
                 }
                 if(i + 1 == MerchandiseLevels.Count)
                 {
-                    attr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", merchlevel.description.ToString().Replace(" ", "_") + "_des");
+                    attr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", merchlevel.description.Replace(" ", "_") + "_des");
                     attr.OrderBy = OrderBy.Name;
                 }
                 else
@@ -213,7 +213,7 @@ namespace jaldatec
                 }
                 if(i + 1 == MerchandiseLevels.Count)
                 {
-                    attr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", merchlevel.description.ToString().Replace(" ", "_") + "_des");
+                    attr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", merchlevel.description.Replace(" ", "_") + "_des");
                     attr.OrderBy = OrderBy.Name;
                 }
                 else
@@ -240,7 +240,7 @@ namespace jaldatec
                 }
                 if(i + 1 == MerchandiseLevels.Count)
                 {
-                    attr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", merchlevel.description.ToString().Replace(" ", "_") + "_des");
+                    attr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", merchlevel.description.Replace(" ", "_") + "_des");
                     attr.OrderBy = OrderBy.Name;
                 }
                 else

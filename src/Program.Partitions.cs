@@ -129,7 +129,7 @@ namespace jaldatec
         {
             this.no = (int)no;
             this.description = des as string;
-            this.description = this.description.TrimEnd(new char[0]);
+            this.description = this.description.TrimEnd();
             this.size = (decimal)size;
         }
     }

@@ -218,15 +218,12 @@ namespace Microsoft.AnalysisServices.Xmla
     {
         private string folder;
 
-        public string SessionID { get; private set; }
-
         public void Connect(string server)
         {
             folder = Server.DataSourceOf(server);
-            SessionID = Guid.NewGuid().ToString();
         }
 
-        public void Disconnect() { SessionID = null; }
+        public void Disconnect() { }
 
         public string Send(string command, IDictionary properties)
         {
