@@ -498,23 +498,23 @@ namespace jaldatec
             da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", "Model");
 
             string lastlevel = "";
-            DimensionAttribute Attribute = null, aName = null;
+            DimensionAttribute attribute = null, nameAttribute = null;
 
             for (int loop = 0; loop < MerchandiseLevels.Count; loop++)
             {
                 MerchandiseLevel level = MerchandiseLevels[loop];
                 #region Normal Level
-                Attribute = d.Attributes.Add("C" + level.description);
+                attribute = d.Attributes.Add("C" + level.description);
                 string code = level.description + " Code";
 
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code))
                 {
-                    Attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
-                    Attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description);
+                    attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description);
                 }
                 else
                 {
-                    Attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description));
+                    attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description));
                 }
 
                 ar = new AttributeRelationship("C" + level.description);
@@ -522,7 +522,7 @@ namespace jaldatec
 
                 da = d.Attributes.Add(level.description);
                 da.Name = level.description;
-                int count;
+                int keyindex;
                 MerchandiseLevel subLevel;
 
                 for (int l = 0; l <= loop; l++)
@@ -532,23 +532,23 @@ namespace jaldatec
                     code = subLevel.description + " Code";
                     if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code))
                     {
-                        count = da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
+                        keyindex = da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
                     }
                     else
                     {
-                        count = da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", subLevel.description));
+                        keyindex = da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", subLevel.description));
                     }
 
                     if (loop == 0)
                     {
-                        DataItem item = da.KeyColumns[count];
+                        DataItem item = da.KeyColumns[keyindex];
                         item.NullProcessing = NullProcessing.UnknownMember;
                     }
 
                 }
                 if (loop + 1 == MerchandiseLevels.Count)
                 {
-                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description.ToString().Replace(" ", "_") + "_des");
+                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description.Replace(" ", "_") + "_des");
                     da.OrderBy = OrderBy.Key;
                     da.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description);
                 }
@@ -566,8 +566,8 @@ namespace jaldatec
                 code = level.description + " Name";
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code))
                 {
-                    aName = d.Attributes.Add(code);
-                    aName.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
+                    nameAttribute = d.Attributes.Add(code);
+                    nameAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
                     ar = new AttributeRelationship(code);
                     da.AttributeRelationships.Add(ar);
                 }
@@ -593,7 +593,7 @@ namespace jaldatec
                 }
                 if (loop + 1 == MerchandiseLevels.Count)
                 {
-                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description.ToString().Replace(" ", "_") + "_des");
+                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description.Replace(" ", "_") + "_des");
                     da.OrderBy = OrderBy.Key;
                     da.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description);
                 }
@@ -617,8 +617,8 @@ namespace jaldatec
                 code = level.description + " Name";
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code))
                 {
-                    aName = d.Attributes.Add(GetMapping("Brand") + " " + code);
-                    aName.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
+                    nameAttribute = d.Attributes.Add(GetMapping("Brand") + " " + code);
+                    nameAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
                     ar = new AttributeRelationship(GetMapping("Brand") + " " + code);
                     da.AttributeRelationships.Add(ar);
                 }
@@ -645,7 +645,7 @@ namespace jaldatec
                 }
                 if (loop + 1 == MerchandiseLevels.Count)
                 {
-                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description.ToString().Replace(" ", "_") + "_des");
+                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description.Replace(" ", "_") + "_des");
                     da.OrderBy = OrderBy.Key;
                     da.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", level.description);
                 }
@@ -670,8 +670,8 @@ namespace jaldatec
                 code = level.description + " Name";
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code))
                 {
-                    aName = d.Attributes.Add("ML" + code);
-                    aName.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
+                    nameAttribute = d.Attributes.Add("ML" + code);
+                    nameAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel Kleur", code));
                     ar = new AttributeRelationship("ML" + code);
                     da.AttributeRelationships.Add(ar);
                 }
@@ -809,355 +809,355 @@ namespace jaldatec
             //UpdateArtikelKleur
 
             #region ILE
-            String AttributeName = "Kleur";
-            RegularMeasureGroupDimension routegeveldata;
-            MeasureGroupAttribute routegeveldataItem;
+            String attributeName = "Kleur";
+            RegularMeasureGroupDimension measureGroupDimension;
+            MeasureGroupAttribute measureGroupAttribute;
 
             if (newCube.MeasureGroups.ContainsName("ILE"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
-                newCube.MeasureGroups.Find("ILE").Dimensions.Add(routegeveldata);
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
+                newCube.MeasureGroups.Find("ILE").Dimensions.Add(measureGroupDimension);
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE ILCP"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
-                newCube.MeasureGroups.FindByName("ILE ILCP").Dimensions.Add(routegeveldata);
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
+                newCube.MeasureGroups.FindByName("ILE ILCP").Dimensions.Add(measureGroupDimension);
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Sales Price"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Sales Price").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Sales Price").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Sales Price ILCP"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("ILE Sales Price ILCP").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("ILE Sales Price ILCP").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Right"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Right").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Right").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Sales Price Right"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Sales Price Right").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Sales Price Right").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILEPP"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILEPP").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILEPP", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILEPP", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILEPP").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILEPP", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILEPP", "PfsVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("VE"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("VE").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("VE").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("VE ILCP"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("VE ILCP").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("VE ILCP").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("VE Right"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("VE Right").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("VE Right").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE", "PfsVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("ILE Units Tallied"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("ILE Units Tallied").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("ILE Units Tallied").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("VE Cost Tallied"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("VE Cost Tallied").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE Cost Tallied", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE Cost Tallied", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("VE Cost Tallied").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE Cost Tallied", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact VE Cost Tallied", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Units Tallied Sales Price"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Units Tallied Sales Price").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Units Tallied Sales Price").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Units Tallied Sales Price Full"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Units Tallied Sales Price Full").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price Full", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price Full", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Units Tallied Sales Price Full").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price Full", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Sales Price Full", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Units Tallied Full"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Units Tallied Full").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Full", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Full", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Units Tallied Full").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Full", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Units Tallied Full", "PfsVertical Component"));
             }
              
             if (newCube.MeasureGroups.ContainsName("ILE Current Supplies"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Current Supplies").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Current Supplies").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("ILE Current Supplies Full"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.Find("ILE Current Supplies Full").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies Full", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies Full", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.Find("ILE Current Supplies Full").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies Full", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact ILE Current Supplies Full", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("Purchase"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Purchase").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Purchase").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("Purchase ILE"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Purchase ILE").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase ile", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase ile", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Purchase ILE").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase ile", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase ile", "PfsVertical Component"));
             }
 
             if (newCube.MeasureGroups.ContainsName("Purchase Full"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Purchase Full").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase Full", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase Full", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Purchase Full").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase Full", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Purchase Full", "PfsVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("Trans Line"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Trans Line").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact trans line hour", "No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact trans line hour", "Vertical Component Code"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Trans Line").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact trans line hour", "No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact trans line hour", "Vertical Component Code"));
             }
 
             if (newCube.MeasureGroups.ContainsName("Brochure Item"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Brochure Item").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Brochure Item", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Brochure Item", "Vert Component Code"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Brochure Item").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Brochure Item", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_fact Brochure Item", "Vert Component Code"));
             }
             
             if (newCube.MeasureGroups.ContainsName("LTS"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("LTS").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("LTS").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS", "PfsVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("LTS Check"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("LTS Check").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS Check", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS Check", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("LTS Check").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS Check", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact LTS Check", "LORROLIOVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("QTR"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("QTR").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "PfsVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("QTR").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "PfsVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("Unit Price"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Unit Price").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Unit Price", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Unit Price", "Vertical Component Code"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Unit Price").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Unit Price", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Unit Price", "Vertical Component Code"));
             }
             
             if (newCube.MeasureGroups.ContainsName("Webshop"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Webshop").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Webshop", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Webshop", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Webshop").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Webshop", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Webshop", "LORROLIOVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("TE"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("TE").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact TE", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact TE", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("TE").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact TE", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact TE", "LORROLIOVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("TEF"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("TEF").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact TEF", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact TEF", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("TEF").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact TEF", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact TEF", "LORROLIOVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("TER"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("TER").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact TER", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact TER", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("TER").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact TER", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact TER", "LORROLIOVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("Purchase Order"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Purchase Order").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase Order", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase Order", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Purchase Order").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase Order", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase Order", "LORROLIOVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("Campaign"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Campaign").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Campaign", "Item No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Campaign", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Campaign").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Campaign", "Item No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Campaign", "LORROLIOVertical Component"));
             }
             
             if (newCube.MeasureGroups.ContainsName("Sales Line"))
             {
-                routegeveldata = new RegularMeasureGroupDimension(cd.ID);
-                newCube.MeasureGroups.FindByName("Sales Line").Dimensions.Add(routegeveldata);
-                routegeveldataItem = routegeveldata.Attributes.Add(cd.Dimension.Attributes[AttributeName].ID);
-                routegeveldataItem.Type = MeasureGroupAttributeType.Granularity;
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Sales Line", "No_"));
-                routegeveldataItem.KeyColumns.Add(CreateDataItem(view, "dbo_fact Sales Line", "LORROLIOVertical Component"));
+                measureGroupDimension = new RegularMeasureGroupDimension(cd.ID);
+                newCube.MeasureGroups.FindByName("Sales Line").Dimensions.Add(measureGroupDimension);
+                measureGroupAttribute = measureGroupDimension.Attributes.Add(cd.Dimension.Attributes[attributeName].ID);
+                measureGroupAttribute.Type = MeasureGroupAttributeType.Granularity;
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Sales Line", "No_"));
+                measureGroupAttribute.KeyColumns.Add(CreateDataItem(view, "dbo_fact Sales Line", "LORROLIOVertical Component"));
             }
             #endregion
 
             #endregion
 
             #region Perspective
-            Perspective newPer = newCube.Perspectives.FindByName("Logistics");
-            if (newPer != null)
+            Perspective perspective = newCube.Perspectives.FindByName("Logistics");
+            if (perspective != null)
             {
-                PerspectiveDimension newPerDim = newPer.Dimensions.Add("Artikel Kleur");
-                if (newPerDim != null)
+                PerspectiveDimension perspectiveDimension = perspective.Dimensions.Add("Artikel Kleur");
+                if (perspectiveDimension != null)
                 {
-                    newPerDim.Hierarchies.Add("Merchandise Structure");
-                    newPerDim.Hierarchies.Add("Brand Merchandise Structure");
-                    newPerDim.Hierarchies.Add("Brand Model");
-                    newPerDim.Hierarchies.Add("Artikel Kleur");
-                    newPerDim.Attributes.Add("Artikelgroep");
+                    perspectiveDimension.Hierarchies.Add("Merchandise Structure");
+                    perspectiveDimension.Hierarchies.Add("Brand Merchandise Structure");
+                    perspectiveDimension.Hierarchies.Add("Brand Model");
+                    perspectiveDimension.Hierarchies.Add("Artikel Kleur");
+                    perspectiveDimension.Attributes.Add("Artikelgroep");
                 }
             }
             #endregion

@@ -372,7 +372,7 @@ namespace jaldatec
 
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description.ToString().Replace(" ", "_") + "_des");
+                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description.Replace(" ", "_") + "_des");
                     a.OrderBy = OrderBy.Key;
                     a.ValueColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description);
                 }
@@ -409,7 +409,7 @@ namespace jaldatec
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    dab.NameColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description.ToString().Replace(" ", "_") + "_des");
+                    dab.NameColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description.Replace(" ", "_") + "_des");
                     dab.OrderBy = OrderBy.Key;
                     dab.ValueColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description);
                 }
@@ -454,7 +454,7 @@ namespace jaldatec
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    dal.NameColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description.ToString().Replace(" ", "_") + "_des");
+                    dal.NameColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description.Replace(" ", "_") + "_des");
                     dal.OrderBy = OrderBy.Key;
                     dal.ValueColumn = CreateDataItem(db.DataSourceViews[0], @"dbo_dim Artikel", m.description);
                 }

@@ -42,7 +42,7 @@ namespace jaldatec
             DimensionAttribute a;
             DimensionAttribute artikel;
             DimensionAttribute maat;
-            AttributeRelationship attribute;
+            AttributeRelationship relationship;
             a = dim.Attributes.Add("Filiaal");
             a.Name = GetMapping("Filiaal");
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Location Code"));
@@ -59,8 +59,8 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Location Code"));
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brand Description Sort"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brand Description");
-            attribute = new AttributeRelationship("Filiaal");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Filiaal");
+            a.AttributeRelationships.Add(relationship);
 
             a = dim.Attributes.Add("Filiaal Artikel");
             a.Name = GetMapping("Filiaal Artikel");
@@ -74,8 +74,8 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Item No_"));
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Vertical Component"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Kleur_omschr");
-            attribute = new AttributeRelationship("Filiaal Artikel");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Filiaal Artikel");
+            a.AttributeRelationships.Add(relationship);
 
             a = dim.Attributes.Add("CArtikelnr Leverancier");
             a.Name = GetMapping("CArtikelnr Leverancier");
@@ -87,73 +87,73 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Artikelnr Leverancier"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Artikelnr Leverancier");
             a.AttributeHierarchyVisible = false;
-            attribute = new AttributeRelationship("Filiaal");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Filiaal");
+            a.AttributeRelationships.Add(relationship);
 
             artikel = dim.Attributes.Add("CArtikel", "CArtikel");
             artikel.Name = GetMapping("CArtikel");
             artikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Item No_"));
             artikel.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Item Description");            
 
-            attribute = new AttributeRelationship("CArtikelnr Leverancier");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CCollection");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CDoelgroep");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CItem No");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CItem Des");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CBrand Code");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 3");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CLeverancier");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CMerk");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CSeason");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CPicture");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 4");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 5");
-            attribute.RelationshipType = RelationshipType.Rigid;
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 6");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 7");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 8");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 9");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CComponent 10");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CModel");
-            artikel.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("CArtikelnr Leverancier");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CCollection");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CDoelgroep");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CItem No");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CItem Des");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CBrand Code");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 3");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CLeverancier");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CMerk");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CSeason");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CPicture");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 4");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 5");
+            relationship.RelationshipType = RelationshipType.Rigid;
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 6");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 7");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 8");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 9");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CComponent 10");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CModel");
+            artikel.AttributeRelationships.Add(relationship);
             
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Deelseizoen"))
             {
-                attribute = new AttributeRelationship("CDeelseizoen");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CDeelseizoen");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Materiaal"))
             {
-                attribute = new AttributeRelationship("CMateriaal");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CMateriaal");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Submaat"))
             {
-                attribute = new AttributeRelationship("CSubmaat");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CSubmaat");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Maat_bereik"))
             {
-                attribute = new AttributeRelationship("CMaatbereik");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CMaatbereik");
+                artikel.AttributeRelationships.Add(relationship);
             }
 
             a = dim.Attributes.Add("CCollection");
@@ -222,16 +222,16 @@ namespace jaldatec
                 a = dim.Attributes.Add("CItem Des2");
                 a.Name = GetMapping("CItem Des2");
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Item Des2"));
-                attribute = new AttributeRelationship("CItem Des2");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CItem Des2");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brochure"))
             {
                 a = dim.Attributes.Add("CBrochure");
                 a.Name = GetMapping("CBrochure");
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brochure"));
-                attribute = new AttributeRelationship("CBrochure");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CBrochure");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Deelseizoen"))
             {
@@ -251,24 +251,24 @@ namespace jaldatec
                 a.Name = GetMapping("CTheme");
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Theme"));
                 a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Theme Description");
-                attribute = new AttributeRelationship("CTheme");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CTheme");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "ACAItem Status"))
             {
                 a = dim.Attributes.Add("CItem Status");
                 a.Name = GetMapping("CItem Status");
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "ACAItem Status"));
-                attribute = new AttributeRelationship("CItem Status");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CItem Status");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "ACAItem Type"))
             {
                 a = dim.Attributes.Add("CItem Type");
                 a.Name = GetMapping("CItem Type");
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "ACAItem Type"));
-                attribute = new AttributeRelationship("CItem Type");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CItem Type");
+                artikel.AttributeRelationships.Add(relationship);
             }
             
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Submaat Sort"))
@@ -284,8 +284,8 @@ namespace jaldatec
                 a = dim.Attributes.Add("CSubmaat Sort");
                 a.Name = GetMapping("CSubmaat Sort");
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Submaat Sort"));
-                attribute = new AttributeRelationship("CSubmaat Sort");
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CSubmaat Sort");
+                artikel.AttributeRelationships.Add(relationship);
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Submaat"))
             {
@@ -296,8 +296,8 @@ namespace jaldatec
                 {
                     a.OrderBy = OrderBy.AttributeKey;
                     a.OrderByAttributeID = "Submaat Sort";
-                    attribute = new AttributeRelationship("Submaat Sort");
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("Submaat Sort");
+                    a.AttributeRelationships.Add(relationship);
                 }
             }
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Maat_bereik"))
@@ -320,12 +320,12 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Item No_"));
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Vertical Component"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Kleur_omschr");
-            attribute = new AttributeRelationship("CArtikel");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CKleur Leverancier");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("CKleur Picture");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("CArtikel");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CKleur Leverancier");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("CKleur Picture");
+            a.AttributeRelationships.Add(relationship);
 
 
             a = dim.Attributes.Add("CLeverancier");
@@ -344,8 +344,8 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Kleur Leverancier"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Kleur Leverancier");
             a.AttributeHierarchyVisible = false;
-            attribute = new AttributeRelationship("Artikelnr Leverancier2");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Artikelnr Leverancier2");
+            a.AttributeRelationships.Add(relationship);
             
             a = dim.Attributes.Add("CKleur Picture");
             a.Name = GetMapping("CKleur Picture");
@@ -370,12 +370,12 @@ namespace jaldatec
             maat.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Horizontal Component");
             maat.OrderBy = OrderBy.AttributeKey;
             maat.OrderByAttributeID = "Maat Sort";
-            attribute = new AttributeRelationship("Maat Sort");
-            maat.AttributeRelationships.Add(attribute);                        
-            attribute = new AttributeRelationship("CKleur");
-            maat.AttributeRelationships.Add(attribute);            
-            attribute = new AttributeRelationship("CMaat SortID");
-            maat.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Maat Sort");
+            maat.AttributeRelationships.Add(relationship);                        
+            relationship = new AttributeRelationship("CKleur");
+            maat.AttributeRelationships.Add(relationship);            
+            relationship = new AttributeRelationship("CMaat SortID");
+            maat.AttributeRelationships.Add(relationship);
 
             a = dim.Attributes.Add("Maat2", "Maat2");
             a.Name = GetMapping("Maat2");
@@ -388,10 +388,10 @@ namespace jaldatec
             a.OrderBy = OrderBy.AttributeKey;
             a.OrderByAttributeID = "Maat Sort2";
             a.AttributeHierarchyVisible = false;
-            attribute = new AttributeRelationship("Kleur Leverancier2");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("Maat Sort2");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Kleur Leverancier2");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("Maat Sort2");
+            a.AttributeRelationships.Add(relationship);
             
 
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Horizontal Component Group"))
@@ -400,8 +400,8 @@ namespace jaldatec
                 a.Name = GetMapping("CMaatbalk");
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Horizontal Component Group"));
                 a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Horizontal Component Group");
-                attribute = new AttributeRelationship("CMaatbalk");
-                maat.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("CMaatbalk");
+                maat.AttributeRelationships.Add(relationship);
             }
 
             a = dim.Attributes.Add("CFiliaal");
@@ -416,18 +416,18 @@ namespace jaldatec
             {
                 a.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Location Sorting");
             }
-            attribute = new AttributeRelationship("CMaat");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("C3Filiaal");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("C2Filiaal");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("DBrand");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("Maat2");
-            a.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("Filiaal Kleur");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("CMaat");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("C3Filiaal");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("C2Filiaal");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("DBrand");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("Maat2");
+            a.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("Filiaal Kleur");
+            a.AttributeRelationships.Add(relationship);
 
             a = dim.Attributes.Add("C2Filiaal");
             a.Name = GetMapping("C2Filiaal");
@@ -438,8 +438,8 @@ namespace jaldatec
             {
                 a.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Location Sorting");
             }            
-            attribute = new AttributeRelationship("CArtikel");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("CArtikel");
+            a.AttributeRelationships.Add(relationship);
 
             a = dim.Attributes.Add("C3Filiaal");
             a.Name = GetMapping("C3Filiaal");
@@ -451,8 +451,8 @@ namespace jaldatec
             {
                 a.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Location Sorting");
             }            
-            attribute = new AttributeRelationship("CKleur");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("CKleur");
+            a.AttributeRelationships.Add(relationship);
 
             a = dim.Attributes.Add("CMerk");
             a.Name = GetMapping("CMerk");
@@ -471,8 +471,8 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brand Description Sort"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brand Description");
             a.AttributeHierarchyVisible = false;
-            attribute = new AttributeRelationship("C2Doelgroep");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("C2Doelgroep");
+            a.AttributeRelationships.Add(relationship);
 
             a = dim.Attributes.Add("Brand");
             a.Name = GetMapping("Brand");
@@ -486,8 +486,8 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brand Description Sort"));
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Vendor Description Sort"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Vendor Description");
-            attribute = new AttributeRelationship("Brand");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Brand");
+            a.AttributeRelationships.Add(relationship);
             a.AttributeHierarchyVisible = false;
 
             a = dim.Attributes.Add("Model");
@@ -495,8 +495,8 @@ namespace jaldatec
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Brand Description Sort"));
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Model"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", "Model");
-            attribute = new AttributeRelationship("Brand");
-            a.AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship("Brand");
+            a.AttributeRelationships.Add(relationship);
             a.AttributeHierarchyVisible = false;
 
             string vorigcomponent = "";
@@ -520,8 +520,8 @@ namespace jaldatec
                 {
                     attrkey.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description));
                 }
-                attribute = new AttributeRelationship("C" + ca.description);
-                artikel.AttributeRelationships.Add(attribute);
+                relationship = new AttributeRelationship("C" + ca.description);
+                artikel.AttributeRelationships.Add(relationship);
 
                 a = dim.Attributes.Add(ca.description);
                 a.Name = ca.description;
@@ -550,10 +550,10 @@ namespace jaldatec
                 }
                 if (i+1 == MerchandiseLevels.Count)
                 {
-                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.ToString().Replace(" ", "_") + "_des");
+                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.Replace(" ", "_") + "_des");
                     a.OrderBy = OrderBy.Key;
                     a.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description);
-                    attrkey.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.ToString().Replace(" ", "_") + "_des");
+                    attrkey.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.Replace(" ", "_") + "_des");
                 }
                 else
                 {
@@ -561,16 +561,16 @@ namespace jaldatec
                 }
                 if (i > 0)
                 {
-                    attribute = new AttributeRelationship(vorigcomponent);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship(vorigcomponent);
+                    a.AttributeRelationships.Add(relationship);
                 }
                 componentnaam = ca.description + " Name";
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam))
                 {
                     attrname = dim.Attributes.Add(componentnaam);
                     attrname.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam));
-                    attribute = new AttributeRelationship(componentnaam);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship(componentnaam);
+                    a.AttributeRelationships.Add(relationship);
                 }
 
                 a = dim.Attributes.Add("Brand " + ca.description);
@@ -593,7 +593,7 @@ namespace jaldatec
                 }
                 if (i+1 == MerchandiseLevels.Count)
                 {
-                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.ToString().Replace(" ", "_") + "_des");
+                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.Replace(" ", "_") + "_des");
                     a.OrderBy = OrderBy.Key;
                     a.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description);
                 }
@@ -603,21 +603,21 @@ namespace jaldatec
                 }
                 if (i > 0)
                 {
-                    attribute = new AttributeRelationship("Brand " + vorigcomponent);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("Brand " + vorigcomponent);
+                    a.AttributeRelationships.Add(relationship);
                 }
                 if (i == 0)
                 {
-                    attribute = new AttributeRelationship("Brand");
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("Brand");
+                    a.AttributeRelationships.Add(relationship);
                 }
                 componentnaam = ca.description + " Name";
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam))
                 {
                     attrname = dim.Attributes.Add("Brand " + componentnaam);
                     attrname.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam));
-                    attribute = new AttributeRelationship("Brand " + componentnaam);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("Brand " + componentnaam);
+                    a.AttributeRelationships.Add(relationship);
                 }
 
                 a = dim.Attributes.Add("ML" + ca.description);
@@ -641,7 +641,7 @@ namespace jaldatec
                 }
                 if (i+1 == MerchandiseLevels.Count)
                 {
-                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.ToString().Replace(" ", "_") + "_des");
+                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.Replace(" ", "_") + "_des");
                     a.OrderBy = OrderBy.Key;
                     a.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description);
                 }
@@ -651,21 +651,21 @@ namespace jaldatec
                 }
                 if (i > 0)
                 {
-                    attribute = new AttributeRelationship("ML" + vorigcomponent);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("ML" + vorigcomponent);
+                    a.AttributeRelationships.Add(relationship);
                 }
                 if (i == 0)
                 {
-                    attribute = new AttributeRelationship("MLLeverancier");
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("MLLeverancier");
+                    a.AttributeRelationships.Add(relationship);
                 }
                 componentnaam = ca.description + " Name";
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam))
                 {
                     attrname = dim.Attributes.Add("ML" + componentnaam);
                     attrname.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam));
-                    attribute = new AttributeRelationship("ML" + componentnaam);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("ML" + componentnaam);
+                    a.AttributeRelationships.Add(relationship);
                 }
 
                 a = dim.Attributes.Add("Filiaal " + ca.description);
@@ -689,7 +689,7 @@ namespace jaldatec
                 }
                 if (i+1 == MerchandiseLevels.Count)
                 {
-                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.ToString().Replace(" ", "_") + "_des");
+                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description.Replace(" ", "_") + "_des");
                     a.OrderBy = OrderBy.Key;
                     a.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", ca.description);
                 }
@@ -699,37 +699,37 @@ namespace jaldatec
                 }
                 if (i > 0)
                 {
-                    attribute = new AttributeRelationship("Filiaal " + vorigcomponent);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("Filiaal " + vorigcomponent);
+                    a.AttributeRelationships.Add(relationship);
                 }
                 if (i == 0)
                 {
-                    attribute = new AttributeRelationship("Filiaal Brand");
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship("Filiaal Brand");
+                    a.AttributeRelationships.Add(relationship);
                 }
                 componentnaam = ca.description + " Name";
                 if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam))
                 {
                     attrname = dim.Attributes.Add(GetMapping("Filiaal") + " " + componentnaam);
                     attrname.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Company Attributes", componentnaam));
-                    attribute = new AttributeRelationship(GetMapping("Filiaal") + " " + componentnaam);
-                    a.AttributeRelationships.Add(attribute);
+                    relationship = new AttributeRelationship(GetMapping("Filiaal") + " " + componentnaam);
+                    a.AttributeRelationships.Add(relationship);
                 }
 
                 vorigcomponent = MerchandiseLevels[i].description;
             }
 
             a = dim.Attributes["ML" + vorigcomponent];
-            attribute = new AttributeRelationship(vorigcomponent);
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("Brand " + vorigcomponent);
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("ML" + vorigcomponent);
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("Model");
-            artikel.AttributeRelationships.Add(attribute);
-            attribute = new AttributeRelationship("Filiaal " + vorigcomponent);
-            dim.Attributes["Filiaal Artikel"].AttributeRelationships.Add(attribute);
+            relationship = new AttributeRelationship(vorigcomponent);
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("Brand " + vorigcomponent);
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("ML" + vorigcomponent);
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("Model");
+            artikel.AttributeRelationships.Add(relationship);
+            relationship = new AttributeRelationship("Filiaal " + vorigcomponent);
+            dim.Attributes["Filiaal Artikel"].AttributeRelationships.Add(relationship);
 
             Hierarchy h = dim.Hierarchies.Add(GetMapping("Classic"), "Classic");
             h.Levels.Add(GetMapping("Artikel"), "CArtikel").SourceAttributeID = "CArtikel";

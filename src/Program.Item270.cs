@@ -14,18 +14,18 @@ namespace jaldatec
         {
             // Set [Item No_] to primary key
             Cube cube;
-            CubeDimension cubdim;
+            CubeDimension existingCubeDimension;
             Dimension dimension;
             DimensionAttribute attribute;
             AttributeRelationship relationship;
 
             cube = db.Cubes.Find("Logistics");
             if (cube == null) return;
-            cubdim = cube.Dimensions.FindByName("Item");
-            if (cubdim == null) return;
+            existingCubeDimension = cube.Dimensions.FindByName("Item");
+            if (existingCubeDimension == null) return;
 
             wait.Message("Updating [Item]");
-            cube.Dimensions.Remove(cubdim);
+            cube.Dimensions.Remove(existingCubeDimension);
             dimension = db.Dimensions.FindByName("Item");
             if (dimension != null)
             {
@@ -405,25 +405,25 @@ namespace jaldatec
                 {
                     MerchandiseLevel level2 = MerchandiseLevels[x];
                     searchname = level2.description + " Code";
-                    int t;
+                    int keyindex;
                     if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Artikel", searchname))
                     {
-                        t = attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel", searchname));
+                        keyindex = attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel", searchname));
                     }
                     else
                     {
-                        t = attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel", level2.description));
+                        keyindex = attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel", level2.description));
                     }
                     if (i == 0)
                     {
-                        dataitem = attribute.KeyColumns[t];
+                        dataitem = attribute.KeyColumns[keyindex];
                         dataitem.NullProcessing = NullProcessing.Preserve;
                     }
                 }
 
                 if (i + 1 == MerchandiseLevels.Count) //the last level must have the name of the code if there are more merchandise levels
                 {
-                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel", level.description.ToString().Replace(" ", "_") + "_des");
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel", level.description.Replace(" ", "_") + "_des");
                     attribute.OrderBy = OrderBy.Key;
                     attribute.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Artikel", level.description);
                 }
@@ -467,9 +467,9 @@ namespace jaldatec
             hierarchylevel.SourceAttributeID = "Item No";
 
             // Add Item at correct place
-            int itempos = cube.Dimensions.IndexOf("Brand Model");
+            int brandModelIndex = cube.Dimensions.IndexOf("Brand Model");
             CubeDimension cubeDimension = cube.Dimensions.Add("Item");
-            cube.Dimensions.Move(cubeDimension, itempos + 1);
+            cube.Dimensions.Move(cubeDimension, brandModelIndex + 1);
 
             // Define members of the measuregroups
             if (cube.MeasureGroups.ContainsName("ILE"))

@@ -16,196 +16,196 @@ namespace jaldatec
             // remove dimension
             if (c != null)
             {
-                CubeDimension d = c.Dimensions.Find("Merchandise Maat");
-                if (d != null)
-                    c.Dimensions.Remove(d);
+                CubeDimension existingCubeDimension = c.Dimensions.Find("Merchandise Maat");
+                if (existingCubeDimension != null)
+                    c.Dimensions.Remove(existingCubeDimension);
             }
             // create dimension
-            Dimension h = db.Dimensions.Find("Merchandise Maat");
-            if (h != null)
+            Dimension dimension = db.Dimensions.Find("Merchandise Maat");
+            if (dimension != null)
             {
-                h.Hierarchies.Clear();
-                h.Attributes.Clear();
+                dimension.Hierarchies.Clear();
+                dimension.Attributes.Clear();
             }
             else
             {
-                h = db.Dimensions.Add("Merchandise Maat");
-                h.Name = GetMapping("Merchandise Maat");
-                h.Type = DimensionType.Regular;
-                h.UnknownMember = UnknownMemberBehavior.Visible;
-                h.UnknownMemberName = GetMapping("(Overige)");
-                h.Source = new DataSourceViewBinding("Logistics");
-                h.StorageMode = DimensionStorageMode.Molap;
-                h.ErrorConfiguration = new ErrorConfiguration();
-                h.ErrorConfiguration.KeyErrorLimitAction = KeyErrorLimitAction.StopLogging;
-                h.ErrorConfiguration.KeyNotFound = ErrorOption.IgnoreError;
+                dimension = db.Dimensions.Add("Merchandise Maat");
+                dimension.Name = GetMapping("Merchandise Maat");
+                dimension.Type = DimensionType.Regular;
+                dimension.UnknownMember = UnknownMemberBehavior.Visible;
+                dimension.UnknownMemberName = GetMapping("(Overige)");
+                dimension.Source = new DataSourceViewBinding("Logistics");
+                dimension.StorageMode = DimensionStorageMode.Molap;
+                dimension.ErrorConfiguration = new ErrorConfiguration();
+                dimension.ErrorConfiguration.KeyErrorLimitAction = KeyErrorLimitAction.StopLogging;
+                dimension.ErrorConfiguration.KeyNotFound = ErrorOption.IgnoreError;
             }
             // attributes
-            DimensionAttribute d2 = h.Attributes.Add("Key Merchandise Maat");
-            d2.Usage = AttributeUsage.Key;
-            d2.Name = GetMapping("Key Merchandise Maat");
-            d2.OrderBy = OrderBy.Name;
-            d2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            d2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
-            d2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
-            d2.AttributeHierarchyVisible = false;
+            DimensionAttribute keyAttribute = dimension.Attributes.Add("Key Merchandise Maat");
+            keyAttribute.Usage = AttributeUsage.Key;
+            keyAttribute.Name = GetMapping("Key Merchandise Maat");
+            keyAttribute.OrderBy = OrderBy.Name;
+            keyAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            keyAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
+            keyAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
+            keyAttribute.AttributeHierarchyVisible = false;
 
             // attributes
             // maat sort
-            DimensionAttribute d3 = h.Attributes.Add("Maat Sort");
-            d3.Name = GetMapping("Maat Sort");
-            d3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
-            d3.AttributeHierarchyVisible = false;
+            DimensionAttribute sizeSortAttribute = dimension.Attributes.Add("Maat Sort");
+            sizeSortAttribute.Name = GetMapping("Maat Sort");
+            sizeSortAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
+            sizeSortAttribute.AttributeHierarchyVisible = false;
             
             // maat
-            DimensionAttribute d21 = h.Attributes.Add("Brand Maat Sort");
-            d21.Name = GetMapping("Brand Maat Sort");
-            d21.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
-            d21.AttributeHierarchyVisible = false;
+            DimensionAttribute brandSizeSortAttribute = dimension.Attributes.Add("Brand Maat Sort");
+            brandSizeSortAttribute.Name = GetMapping("Brand Maat Sort");
+            brandSizeSortAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
+            brandSizeSortAttribute.AttributeHierarchyVisible = false;
 
-            DimensionAttribute d4 = h.Attributes.Add("Maat");
-            d4.Name = GetMapping("Maat");
-            d4.OrderBy = OrderBy.AttributeKey;
-            d4.OrderByAttributeID = "Maat Sort";
-            d4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            d4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
-            d4.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
-            d4.AttributeHierarchyVisible = false;
+            DimensionAttribute sizeAttribute = dimension.Attributes.Add("Maat");
+            sizeAttribute.Name = GetMapping("Maat");
+            sizeAttribute.OrderBy = OrderBy.AttributeKey;
+            sizeAttribute.OrderByAttributeID = "Maat Sort";
+            sizeAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            sizeAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
+            sizeAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
+            sizeAttribute.AttributeHierarchyVisible = false;
 
             AttributeRelationship ar4 = new AttributeRelationship("Artikel");
-            d4.AttributeRelationships.Add(ar4);
+            sizeAttribute.AttributeRelationships.Add(ar4);
             ar4 = new AttributeRelationship("Maat Sort");
-            d4.AttributeRelationships.Add(ar4);
+            sizeAttribute.AttributeRelationships.Add(ar4);
 
-            DimensionAttribute d22 = h.Attributes.Add("Brand Maat");
-            d22.Name = GetMapping("Brand Maat");
-            d22.OrderBy = OrderBy.AttributeKey;
-            d22.OrderByAttributeID = "Brand Maat Sort";
-            d22.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            d22.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            d22.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
-            d22.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
-            d22.AttributeHierarchyVisible = false;
+            DimensionAttribute brandSizeAttribute = dimension.Attributes.Add("Brand Maat");
+            brandSizeAttribute.Name = GetMapping("Brand Maat");
+            brandSizeAttribute.OrderBy = OrderBy.AttributeKey;
+            brandSizeAttribute.OrderByAttributeID = "Brand Maat Sort";
+            brandSizeAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            brandSizeAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            brandSizeAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
+            brandSizeAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
+            brandSizeAttribute.AttributeHierarchyVisible = false;
 
             AttributeRelationship ar22 = new AttributeRelationship("Brand Artikel");
-            d22.AttributeRelationships.Add(ar22);
+            brandSizeAttribute.AttributeRelationships.Add(ar22);
             ar22 = new AttributeRelationship("Brand Maat Sort");
-            d22.AttributeRelationships.Add(ar22);
+            brandSizeAttribute.AttributeRelationships.Add(ar22);
             // article
 
-            DimensionAttribute d5 = h.Attributes.Add("Artikel");
-            d5.Name = GetMapping("Artikel");
-            d5.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            d5.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
-            d5.AttributeHierarchyVisible = false;
+            DimensionAttribute articleAttribute = dimension.Attributes.Add("Artikel");
+            articleAttribute.Name = GetMapping("Artikel");
+            articleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            articleAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
+            articleAttribute.AttributeHierarchyVisible = false;
 
-            DimensionAttribute d23 = h.Attributes.Add("Brand Artikel");
-            d23.Name = GetMapping("Brand Artikel");
-            d23.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            d23.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            d23.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
-            d23.AttributeHierarchyVisible = false;
+            DimensionAttribute brandArticleAttribute = dimension.Attributes.Add("Brand Artikel");
+            brandArticleAttribute.Name = GetMapping("Brand Artikel");
+            brandArticleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            brandArticleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            brandArticleAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
+            brandArticleAttribute.AttributeHierarchyVisible = false;
 
             // brand
-            DimensionAttribute d6 = h.Attributes.Add("Brand");
-            d6.Name = GetMapping("Brand");
-            d6.OrderBy = OrderBy.Key;
-            d6.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            d6.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description");
-            d6.AttributeHierarchyVisible = false;
+            DimensionAttribute brandAttribute = dimension.Attributes.Add("Brand");
+            brandAttribute.Name = GetMapping("Brand");
+            brandAttribute.OrderBy = OrderBy.Key;
+            brandAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            brandAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description");
+            brandAttribute.AttributeHierarchyVisible = false;
 
-            string s = "";
+            string relationshipFrom = "";
             for (int i = 0; i < MerchandiseLevels.Count; i++)
             {
                 MerchandiseLevel level = MerchandiseLevels[i];
-                DimensionAttribute da = h.Attributes.Add(level.description);
-                da.Name = level.description;
+                DimensionAttribute attribute = dimension.Attributes.Add(level.description);
+                attribute.Name = level.description;
 
                 for (int j = 0; j <= i; j++)
                 {
                     MerchandiseLevel level2 = MerchandiseLevels[j];
-                    da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level2.description));
+                    attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level2.description));
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.ToString().Replace(" ", "_") + "_des");
-                    da.OrderBy = OrderBy.Key;
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.Replace(" ", "_") + "_des");
+                    attribute.OrderBy = OrderBy.Key;
                 }
                 else
-                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
 
                 if (i > 0)
                 {
-                    AttributeRelationship ar = new AttributeRelationship(s);
-                    da.AttributeRelationships.Add(ar);
+                    AttributeRelationship ar = new AttributeRelationship(relationshipFrom);
+                    attribute.AttributeRelationships.Add(ar);
                 }
 
-                string id = GetMapping("Brand") + " " + level.description;
-                da = h.Attributes.Add(id, "Brand " + level.description);
-                da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+                string label = GetMapping("Brand") + " " + level.description;
+                attribute = dimension.Attributes.Add(label, "Brand " + level.description);
+                attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
                 for (int j = 0; j <= i; j++)
                 {
                     MerchandiseLevel level2 = MerchandiseLevels[j];
-                    da.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level2.description));
+                    attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level2.description));
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.ToString().Replace(" ", "_") + "_des");
-                    da.OrderBy = OrderBy.Key;
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.Replace(" ", "_") + "_des");
+                    attribute.OrderBy = OrderBy.Key;
                 }
                 else
-                    da.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
 
                 if (i > 0)
                 {
-                    AttributeRelationship ar = new AttributeRelationship("Brand " + s);
-                    da.AttributeRelationships.Add(ar);
+                    AttributeRelationship ar = new AttributeRelationship("Brand " + relationshipFrom);
+                    attribute.AttributeRelationships.Add(ar);
                 }
                 if (i == 0)
                 {
                     AttributeRelationship ar = new AttributeRelationship("Brand");
-                    da.AttributeRelationships.Add(ar);
+                    attribute.AttributeRelationships.Add(ar);
                 }
-                s = MerchandiseLevels[i].description;
+                relationshipFrom = MerchandiseLevels[i].description;
             }
-            AttributeRelationship ar2 = new AttributeRelationship(s);
-            d5.AttributeRelationships.Add(ar2);
-            ar2 = new AttributeRelationship("Brand "+s);
-            d23.AttributeRelationships.Add(ar2);
+            AttributeRelationship ar2 = new AttributeRelationship(relationshipFrom);
+            articleAttribute.AttributeRelationships.Add(ar2);
+            ar2 = new AttributeRelationship("Brand "+relationshipFrom);
+            brandArticleAttribute.AttributeRelationships.Add(ar2);
 
             ar2 = new AttributeRelationship("Brand Maat");
-            d2.AttributeRelationships.Add(ar2);
+            keyAttribute.AttributeRelationships.Add(ar2);
             
             ar2 = new AttributeRelationship("Maat");
-            d2.AttributeRelationships.Add(ar2);
+            keyAttribute.AttributeRelationships.Add(ar2);
 
             // hierarchy
-            Hierarchy d3h = h.Hierarchies.Add(GetMapping("Merchandise Structure Maat"), "Merchandise Structure Maat");
+            Hierarchy hierarchy = dimension.Hierarchies.Add(GetMapping("Merchandise Structure Maat"), "Merchandise Structure Maat");
             foreach (MerchandiseLevel level in MerchandiseLevels)
             {
-                Level d3l = d3h.Levels.Add(level.description);
-                d3l.SourceAttributeID = level.description;
+                Level hierarchyLevel = hierarchy.Levels.Add(level.description);
+                hierarchyLevel.SourceAttributeID = level.description;
             }
-            Level d3la = d3h.Levels.Add(GetMapping("Artikel"), "Artikel");
-            d3la.SourceAttributeID = "Artikel";
-            Level d3lm = d3h.Levels.Add(GetMapping("Maat"), "Maat");
-            d3lm.SourceAttributeID = "Maat";
+            Level articleLevel = hierarchy.Levels.Add(GetMapping("Artikel"), "Artikel");
+            articleLevel.SourceAttributeID = "Artikel";
+            Level sizeLevel = hierarchy.Levels.Add(GetMapping("Maat"), "Maat");
+            sizeLevel.SourceAttributeID = "Maat";
 
 
             // brand merchandise hierarchy
-            d3h = h.Hierarchies.Add(GetMapping("Brand Merchandise Structure Maat"), "Brand Merchandise Structure Maat");
-            Level d3placeholderBrand = d3h.Levels.Add(GetMapping("Brand"), "Brand");
-            d3placeholderBrand.SourceAttributeID = "Brand";
+            hierarchy = dimension.Hierarchies.Add(GetMapping("Brand Merchandise Structure Maat"), "Brand Merchandise Structure Maat");
+            Level brandLevel = hierarchy.Levels.Add(GetMapping("Brand"), "Brand");
+            brandLevel.SourceAttributeID = "Brand";
             foreach (MerchandiseLevel level in MerchandiseLevels)
             {
-                Level d3l = d3h.Levels.Add(level.description);
-                d3l.SourceAttributeID = "Brand " + level.description;
+                Level hierarchyLevel = hierarchy.Levels.Add(level.description);
+                hierarchyLevel.SourceAttributeID = "Brand " + level.description;
             }
             
-            Level d3placeholder = d3h.Levels.Add(GetMapping("Artikel"), "Artikel");
-            d3placeholder.SourceAttributeID = "Brand Artikel";
-            Level d3placeholdert = d3h.Levels.Add(GetMapping("Maat"), "Maat");
-            d3placeholdert.SourceAttributeID = "Brand Maat";
+            Level brandArticleLevel = hierarchy.Levels.Add(GetMapping("Artikel"), "Artikel");
+            brandArticleLevel.SourceAttributeID = "Brand Artikel";
+            Level brandSizeLevel = hierarchy.Levels.Add(GetMapping("Maat"), "Maat");
+            brandSizeLevel.SourceAttributeID = "Brand Maat";
             // cube
             {
                 int i2 = c.Dimensions.IndexOf("Brand Model");

@@ -379,7 +379,7 @@ namespace jaldatec
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    attrib.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.ToString().Replace(" ", "_") + "_des");
+                    attrib.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.Replace(" ", "_") + "_des");
                     attrib.OrderBy = OrderBy.Name;
                     attrib.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description);
                 }
@@ -420,7 +420,7 @@ namespace jaldatec
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    attrib.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.ToString().Replace(" ", "_") + "_des");
+                    attrib.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.Replace(" ", "_") + "_des");
                     attrib.OrderBy = OrderBy.Name;
                     attrib.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description);
                 }
@@ -475,9 +475,9 @@ namespace jaldatec
             }
 
             // Voeg de dimensie toe aan de cube
-            int n = c.Dimensions.IndexOf("Brand Model");
+            int brandModelIndex = c.Dimensions.IndexOf("Brand Model");
             CubeDimension cd = c.Dimensions.Add("Merchandise Maat");
-            c.Dimensions.Move(cd, n+1);
+            c.Dimensions.Move(cd, brandModelIndex+1);
 
             // Linken aan de fact tables waar van toepassing: alleen regular mg's meenemen (geen many-to-many, ook geen parent-child)
             // ILE

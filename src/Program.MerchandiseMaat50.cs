@@ -10,7 +10,6 @@ namespace jaldatec
     {
         private static void UpdateMerchandiseMaat50()
         {
-            Database database = db;
             Cube cube = db.Cubes.Find("Logistics");
             if (cube != null)
             {
@@ -21,7 +20,7 @@ namespace jaldatec
                 }
             }
             wait.Message("Updating [Merchandise Maat]");
-            Dimension merchandiseDimension = database.Dimensions.Find("Merchandise Maat");
+            Dimension merchandiseDimension = db.Dimensions.Find("Merchandise Maat");
             if (merchandiseDimension != null)
             {
                 merchandiseDimension.Hierarchies.Clear();
@@ -29,7 +28,7 @@ namespace jaldatec
             }
             else
             {
-                merchandiseDimension = database.Dimensions.Add("Merchandise Maat");
+                merchandiseDimension = db.Dimensions.Add("Merchandise Maat");
                 merchandiseDimension.Name = GetMapping(merchandiseDimension.Name);
                 merchandiseDimension.Type = DimensionType.Regular;
                 merchandiseDimension.UnknownMember = UnknownMemberBehavior.Visible;
@@ -42,20 +41,20 @@ namespace jaldatec
             }
             DimensionAttribute attribute = merchandiseDimension.Attributes.Add("Maat Sort");
             attribute.Name = GetMapping(attribute.Name);
-            attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
+            attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
             attribute.AttributeHierarchyVisible = false;
             attribute = merchandiseDimension.Attributes.Add("Brand Maat Sort");
             attribute.Name = GetMapping(attribute.Name);
-            attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
+            attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component Sort"));
             attribute.AttributeHierarchyVisible = false;
             attribute = merchandiseDimension.Attributes.Add("Maat");
             attribute.Usage = AttributeUsage.Key;
             attribute.Name = GetMapping(attribute.Name);
             attribute.OrderBy = OrderBy.AttributeKey;
             attribute.OrderByAttributeID = "Maat Sort";
-            attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
-            attribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
+            attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
+            attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
             attribute.AttributeHierarchyVisible = false;
             AttributeRelationship relationship = new AttributeRelationship("Brand Maat");
             attribute.AttributeRelationships.Add(relationship);
@@ -65,10 +64,10 @@ namespace jaldatec
             attribute.Name = GetMapping(attribute.Name);
             attribute.OrderBy = OrderBy.AttributeKey;
             attribute.OrderByAttributeID = "Brand Maat Sort";
-            attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
-            attribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
+            attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component"));
+            attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Horizontal Component");
             attribute.AttributeHierarchyVisible = false;
             relationship = new AttributeRelationship("Brand Artikel");
             attribute.AttributeRelationships.Add(relationship);
@@ -76,22 +75,22 @@ namespace jaldatec
             attribute.AttributeRelationships.Add(relationship);
             DimensionAttribute articleAttribute = merchandiseDimension.Attributes.Add("Artikel");
             articleAttribute.Name = GetMapping(articleAttribute.Name);
-            articleAttribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            articleAttribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
+            articleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            articleAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
             articleAttribute.AttributeHierarchyVisible = false;
             DimensionAttribute brandArticleAttribute = merchandiseDimension.Attributes.Add("Brand Artikel");
             brandArticleAttribute.Name = GetMapping(brandArticleAttribute.Name);
-            brandArticleAttribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            brandArticleAttribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            brandArticleAttribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
+            brandArticleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            brandArticleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            brandArticleAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
             brandArticleAttribute.AttributeHierarchyVisible = false;
             relationship = new AttributeRelationship("Artikel");
             brandArticleAttribute.AttributeRelationships.Add(relationship);
             DimensionAttribute brandAttribute = merchandiseDimension.Attributes.Add("Brand");
             brandAttribute.Name = GetMapping(brandAttribute.Name);
             brandAttribute.OrderBy = OrderBy.Key;
-            brandAttribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            brandAttribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description");
+            brandAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            brandAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description");
             brandAttribute.AttributeHierarchyVisible = false;
             string relationshipFrom = "";
             for (int i = 0; i < MerchandiseLevels.Count; i++)
@@ -102,16 +101,16 @@ namespace jaldatec
                 for (int j = 0; j <= i; j++)
                 {
                     MerchandiseLevel keyLevel = MerchandiseLevels[j];
-                    attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", keyLevel.description));
+                    attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", keyLevel.description));
                 }
                 if ((i + 1) == MerchandiseLevels.Count)
                 {
-                    attribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", level.description.ToString().Replace(" ", "_") + "_des");
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.Replace(" ", "_") + "_des");
                     attribute.OrderBy = OrderBy.Key;
                 }
                 else
                 {
-                    attribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
                 }
                 if (i > 0)
                 {
@@ -120,20 +119,20 @@ namespace jaldatec
                 }
                 string label = GetMapping("Brand") + " " + level.description;
                 attribute = merchandiseDimension.Attributes.Add(label, "Brand " + level.description);
-                attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+                attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
                 for (int k = 0; k <= i; k++)
                 {
                     MerchandiseLevel brandKeyLevel = MerchandiseLevels[k];
-                    attribute.KeyColumns.Add(CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", brandKeyLevel.description));
+                    attribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", brandKeyLevel.description));
                 }
                 if ((i + 1) == MerchandiseLevels.Count)
                 {
-                    attribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", level.description.ToString().Replace(" ", "_") + "_des");
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.Replace(" ", "_") + "_des");
                     attribute.OrderBy = OrderBy.Key;
                 }
                 else
                 {
-                    attribute.NameColumn = CreateDataItem(database.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
+                    attribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
                 }
                 if (i > 0)
                 {

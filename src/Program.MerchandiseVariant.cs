@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Microsoft.AnalysisServices.AdomdClient;
 using Microsoft.AnalysisServices;
-using Microsoft.AnalysisServices;
 
 using System.Data.SqlClient;
 
@@ -17,13 +16,13 @@ namespace jaldatec
         {
             // clear dimensions/measuregroups to start fresh - merchandise variant 
             Cube cube = db.Cubes.Find("Logistics");
-            CubeDimension cubeD;
+            CubeDimension existingCubeDimension;
             if (cube != null)
             {
-                cubeD = cube.Dimensions.Find("Merchandise Variant");
-                if (cubeD != null)
+                existingCubeDimension = cube.Dimensions.Find("Merchandise Variant");
+                if (existingCubeDimension != null)
                 {
-                    cube.Dimensions.Remove(cubeD);
+                    cube.Dimensions.Remove(existingCubeDimension);
                 }
             }
 
@@ -191,7 +190,7 @@ namespace jaldatec
             nonKeyAttr.AttributeHierarchyVisible = false;
 
             // add attribute - Merchandise Levels
-            string ch3 = "";
+            string previousLevel = "";
             for (int i = 0; i < MerchandiseLevels.Count; i++)
             {
                 MerchandiseLevel ml = MerchandiseLevels[i];
@@ -204,7 +203,7 @@ namespace jaldatec
                 }
                 if ((i + 1) == MerchandiseLevels.Count)
                 { // last level ML
-                    nonKeyAttr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", (ml.description.ToString().Replace(" ", "_") + "_des"));
+                    nonKeyAttr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", (ml.description.Replace(" ", "_") + "_des"));
                     nonKeyAttr.OrderBy = OrderBy.Key;
                 }
                 else
@@ -214,7 +213,7 @@ namespace jaldatec
                 // attribute relations
                 if (i > 0)
                 {
-                    ar1 = new AttributeRelationship(ch3);
+                    ar1 = new AttributeRelationship(previousLevel);
                     nonKeyAttr.AttributeRelationships.Add(ar1);
                 }
 
@@ -228,7 +227,7 @@ namespace jaldatec
                 }
                 if ((i + 1) == MerchandiseLevels.Count)
                 { // last level ML
-                    nonKeyAttr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", (ml.description.ToString().Replace(" ", "_") + "_des"));
+                    nonKeyAttr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", (ml.description.Replace(" ", "_") + "_des"));
                     nonKeyAttr.OrderBy = OrderBy.Key;
                 }
                 else
@@ -239,7 +238,7 @@ namespace jaldatec
                 // attribute relations
                 if (i > 0)
                 {
-                    ar1 = new AttributeRelationship("Brand " + ch3);
+                    ar1 = new AttributeRelationship("Brand " + previousLevel);
                     nonKeyAttr.AttributeRelationships.Add(ar1);
                 }
                 if (i == 0)
@@ -247,7 +246,7 @@ namespace jaldatec
                     ar1 = new AttributeRelationship("Brand");
                     nonKeyAttr.AttributeRelationships.Add(ar1);
                 }
-                ch3 = MerchandiseLevels[i].description;
+                previousLevel = MerchandiseLevels[i].description;
             }
 
             // add attribute - ML Leverancier
@@ -261,7 +260,7 @@ namespace jaldatec
 
             nonKeyAttr.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description Sort"));
             nonKeyAttr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description");
-            ar1 = new AttributeRelationship(ch3);
+            ar1 = new AttributeRelationship(previousLevel);
             nonKeyAttr.AttributeRelationships.Add(ar1);
             nonKeyAttr.AttributeHierarchyVisible = false;
 
@@ -294,12 +293,12 @@ namespace jaldatec
 
 
             // add attribute - relations to artikel
-            ar1 = new AttributeRelationship(ch3);
+            ar1 = new AttributeRelationship(previousLevel);
             artikelAttr.AttributeRelationships.Add(ar1);
             artikelAttr.AttributeHierarchyVisible = false;
 
             // add attribute - relations to brand artikel
-            ar1 = new AttributeRelationship("Brand " + ch3);
+            ar1 = new AttributeRelationship("Brand " + previousLevel);
             artikelBrandAttr.AttributeRelationships.Add(ar1);
             artikelBrandAttr.AttributeHierarchyVisible = false;
 
@@ -349,21 +348,21 @@ namespace jaldatec
             level2.SourceAttributeID = "ML Kleur";
 
             // MERCHANDISE VARIANT dim cube, at sequnce of brandmodel/leverancier verticale component
-            var i3 = cube.Dimensions.IndexOf("Brand Model");
-            var cubeDimVertical = cube.Dimensions.Add("Merchandise Variant");
-            cube.Dimensions.Move(cubeDimVertical, i3 + 1);
+            var brandModelIndex = cube.Dimensions.IndexOf("Brand Model");
+            var cubeDimension = cube.Dimensions.Add("Merchandise Variant");
+            cube.Dimensions.Move(cubeDimension, brandModelIndex + 1);
             // measure group dimension
-            var mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            var mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("ILE").Dimensions.Add(mgd); // ile
-            var mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            var mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsHorizontal Component"));
 
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("VE").Dimensions.Add(mgd); // ve
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "PfsVertical Component"));
@@ -371,18 +370,18 @@ namespace jaldatec
 
             if (cube.MeasureGroups.ContainsName("VE Right"))
             {
-                mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+                mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
                 cube.MeasureGroups.Find("VE Right").Dimensions.Add(mgd); // ve
-                mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+                mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
                 mgdAttr1.Type = MeasureGroupAttributeType.Key;
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "Item No_"));
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "PfsVertical Component"));
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "PfsHorizontal Component"));
             }
 
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("ILE Sales Price").Dimensions.Add(mgd); // ileSales
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
@@ -390,9 +389,9 @@ namespace jaldatec
 
             if (cube.MeasureGroups.ContainsName("ILE Right"))
             {
-                mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+                mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
                 cube.MeasureGroups.Find("ILE Right").Dimensions.Add(mgd); // ile
-                mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+                mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
                 mgdAttr1.Type = MeasureGroupAttributeType.Key;
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
@@ -400,17 +399,17 @@ namespace jaldatec
             }
             if (cube.MeasureGroups.ContainsName("ILE Sales Price Right"))
             {
-                mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+                mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
                 cube.MeasureGroups.Find("ILE Sales Price Right").Dimensions.Add(mgd); // ileSales
-                mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+                mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
                 mgdAttr1.Type = MeasureGroupAttributeType.Key;
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsHorizontal Component"));
             }
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("ILEPP").Dimensions.Add(mgd); // ilepp
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILEPP", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILEPP", "PfsVertical Component"));
@@ -418,57 +417,57 @@ namespace jaldatec
 
             if (cube.MeasureGroups.ContainsName("ILE Units Tallied"))
             {
-                mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+                mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
                 cube.MeasureGroups.Find("ILE Units Tallied").Dimensions.Add(mgd); // ile tallied - ook als er geen units measuregroup is
-                mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+                mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
                 mgdAttr1.Type = MeasureGroupAttributeType.Key;
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied", "Item No_"));
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied", "PfsVertical Component"));
                 mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied", "PfsHorizontal Component"));
             }
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("ILE Units Tallied Sales Price").Dimensions.Add(mgd); // ile tallied sales price
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied Sales Price", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied Sales Price", "PfsVertical Component"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied Sales Price", "PfsHorizontal Component"));
 
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("ILE Current Supplies").Dimensions.Add(mgd); // ile current supplies
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Current Supplies", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Current Supplies", "PfsVertical Component"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Current Supplies", "PfsHorizontal Component"));
 
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("Nav Purchase Line").Dimensions.Add(mgd); // nav purchase line
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase", "PfsVertical Component"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase", "PfsHorizontal Component"));
 
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("Vw Purchase Ile 2").Dimensions.Add(mgd); // purchase line vw
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase ile", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase ile", "PfsVertical Component"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase ile", "PfsHorizontal Component"));
 
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("Vw Trans Line Hour").Dimensions.Add(mgd);
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact trans line hour", "No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact trans line hour", "Vertical Component Code"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact trans line hour", "Horizontal Component Code"));
 
-            mgd = new RegularMeasureGroupDimension(cubeDimVertical.ID);
+            mgd = new RegularMeasureGroupDimension(cubeDimension.ID);
             cube.MeasureGroups.Find("Fact QTR").Dimensions.Add(mgd);
-            mgdAttr1 = mgd.Attributes.Add(cubeDimVertical.Dimension.Attributes["Key Merchandise Variant"].ID);
+            mgdAttr1 = mgd.Attributes.Add(cubeDimension.Dimension.Attributes["Key Merchandise Variant"].ID);
             mgdAttr1.Type = MeasureGroupAttributeType.Key;
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "Item No_"));
             mgdAttr1.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "PfsVertical Component"));

@@ -390,7 +390,7 @@ namespace jaldatec
             dimattr.AttributeHierarchyVisible = false;
 
             //Merchandise Level
-            string lastmerchaniselevel = "";
+            string lastmerchandiselevel = "";
             DimensionAttribute atr1 = null;
             DimensionAttribute atr2 = null;
 
@@ -429,7 +429,7 @@ namespace jaldatec
 
                 if (i + 1 == MerchandiseLevels.Count)
                 { //Last level
-                    dimattr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.ToString().Replace(" ", "_") + "_des");
+                    dimattr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.Replace(" ", "_") + "_des");
                     dimattr.OrderBy = OrderBy.Key;
                     dimattr.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
                 }
@@ -440,7 +440,7 @@ namespace jaldatec
 
                 if (i > 0)
                 {
-                    rel = new AttributeRelationship(lastmerchaniselevel); dimattr.AttributeRelationships.Add(rel);
+                    rel = new AttributeRelationship(lastmerchandiselevel); dimattr.AttributeRelationships.Add(rel);
                 }
 
                 attrname = level.description + " Name";
@@ -471,7 +471,7 @@ namespace jaldatec
 
                 if (i + 1 == MerchandiseLevels.Count)
                 { //Last level
-                    dimattr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.ToString().Replace(" ", "_") + "_des");
+                    dimattr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description.Replace(" ", "_") + "_des");
                     dimattr.OrderBy = OrderBy.Key;
                     dimattr.ValueColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", level.description);
                 }
@@ -482,7 +482,7 @@ namespace jaldatec
 
                 if (i > 0)
                 {
-                    rel = new AttributeRelationship("Brand " + lastmerchaniselevel); dimattr.AttributeRelationships.Add(rel);
+                    rel = new AttributeRelationship("Brand " + lastmerchandiselevel); dimattr.AttributeRelationships.Add(rel);
                 }
 
                 if (i == 0)
@@ -500,7 +500,7 @@ namespace jaldatec
                     rel = new AttributeRelationship("Brand " + attrname); dimattr.AttributeRelationships.Add(rel);
                 }
 
-                lastmerchaniselevel = MerchandiseLevels[i].description;
+                lastmerchandiselevel = MerchandiseLevels[i].description;
             }
 
             //ML Leverancier
@@ -512,7 +512,7 @@ namespace jaldatec
             }
             dimattr.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description Sort"));
             dimattr.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description");
-            rel = new AttributeRelationship(lastmerchaniselevel); dimattr.AttributeRelationships.Add(rel);
+            rel = new AttributeRelationship(lastmerchandiselevel); dimattr.AttributeRelationships.Add(rel);
             dimattr.AttributeHierarchyVisible = false;
 
             //ML Merk
@@ -538,9 +538,9 @@ namespace jaldatec
             rel = new AttributeRelationship("Leverancier"); dimattr.AttributeRelationships.Add(rel);
             dimattr.AttributeHierarchyVisible = false;
 
-            rel = new AttributeRelationship(lastmerchaniselevel); attrArt.AttributeRelationships.Add(rel);
+            rel = new AttributeRelationship(lastmerchandiselevel); attrArt.AttributeRelationships.Add(rel);
             attrArt.AttributeHierarchyVisible = false;
-            rel = new AttributeRelationship("Brand " + lastmerchaniselevel); attrArt.AttributeRelationships.Add(rel);
+            rel = new AttributeRelationship("Brand " + lastmerchandiselevel); attrArt.AttributeRelationships.Add(rel);
             attrArt.AttributeHierarchyVisible = false;
 
             //Create Merchandise Structure Variant & Build Merchandise Structure Variant Hierarchies

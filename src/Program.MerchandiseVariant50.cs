@@ -17,10 +17,10 @@ namespace jaldatec
         {
             Cube c = db.Cubes.Find("Logistics");
             if (c == null) return;
-            CubeDimension c1 = c.Dimensions.Find("Merchandise Variant");
-            if (c1 == null) return;
+            CubeDimension existingCubeDimension = c.Dimensions.Find("Merchandise Variant");
+            if (existingCubeDimension == null) return;
 
-            c.Dimensions.Remove(c1);
+            c.Dimensions.Remove(existingCubeDimension);
 
             // Startup
             wait.Message("Updating [Merchandise Variant]");
@@ -132,18 +132,18 @@ namespace jaldatec
             a.AttributeRelationships.Add(r);
             a.AttributeHierarchyVisible = false;
 
-            DimensionAttribute a4 = d.Attributes.Add("Artikel");
-            a4.Name = GetMapping("Artikel");
-            a4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            a4.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
-            a4.AttributeHierarchyVisible = false;
+            DimensionAttribute articleAttribute = d.Attributes.Add("Artikel");
+            articleAttribute.Name = GetMapping("Artikel");
+            articleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            articleAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
+            articleAttribute.AttributeHierarchyVisible = false;
 
-            DimensionAttribute a5z = d.Attributes.Add("Brand Artikel");
-            a5z.Name = GetMapping("Brand Artikel");
-            a5z.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            a5z.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
-            a5z.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
-            a5z.AttributeHierarchyVisible = false;
+            DimensionAttribute brandArticleAttribute = d.Attributes.Add("Brand Artikel");
+            brandArticleAttribute.Name = GetMapping("Brand Artikel");
+            brandArticleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            brandArticleAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item No_"));
+            brandArticleAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Item Description");
+            brandArticleAttribute.AttributeHierarchyVisible = false;
 
             a = d.Attributes.Add("ML Kleur");
             a.Name = GetMapping("ML Kleur");
@@ -162,12 +162,12 @@ namespace jaldatec
             a.AttributeRelationships.Add(r);
             a.AttributeHierarchyVisible = false;
 
-            DimensionAttribute a3 = d.Attributes.Add("Brand");
-            a3.Name = GetMapping("Brand");
-            a3.OrderBy = OrderBy.Key;
-            a3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
-            a3.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description");
-            a3.AttributeHierarchyVisible = false;
+            DimensionAttribute brandAttribute = d.Attributes.Add("Brand");
+            brandAttribute.Name = GetMapping("Brand");
+            brandAttribute.OrderBy = OrderBy.Key;
+            brandAttribute.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
+            brandAttribute.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description");
+            brandAttribute.AttributeHierarchyVisible = false;
 
             a = d.Attributes.Add("Leverancier");
             a.Name = GetMapping("Leverancier");
@@ -188,12 +188,12 @@ namespace jaldatec
                 // add key columns
                 for (Int32 n = 0; n <= i; n++)
                 {
-                    MerchandiseLevel mln = MerchandiseLevels[n];
-                    a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", mln.description));
+                    MerchandiseLevel keyLevel = MerchandiseLevels[n];
+                    a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", keyLevel.description));
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.ToString().Replace(" ", "_") + "_des");
+                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.Replace(" ", "_") + "_des");
                     a.OrderBy = OrderBy.Key;
                 }
                 else
@@ -217,12 +217,12 @@ namespace jaldatec
                 a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
                 for (Int32 n = 0; n <= i; n++)
                 {
-                    MerchandiseLevel mln = MerchandiseLevels[n];
-                    a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", mln.description));
+                    MerchandiseLevel keyLevel = MerchandiseLevels[n];
+                    a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", keyLevel.description));
                 }
                 if (i + 1 == MerchandiseLevels.Count)
                 {
-                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.ToString().Replace(" ", "_") + "_des");
+                    a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", ml.description.Replace(" ", "_") + "_des");
                     a.OrderBy = OrderBy.Key;
                 }
                 else
@@ -254,8 +254,8 @@ namespace jaldatec
             // add key columns
             for (Int32 n = 0; n < MerchandiseLevels.Count; n++)
             {
-                MerchandiseLevel mln = MerchandiseLevels[n];
-                a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", mln.description));
+                MerchandiseLevel keyLevel = MerchandiseLevels[n];
+                a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", keyLevel.description));
             }
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description Sort"));
             a.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description");
@@ -270,8 +270,8 @@ namespace jaldatec
             // add key columns
             for (Int32 n = 0; n < MerchandiseLevels.Count; n++)
             {
-                MerchandiseLevel mln = MerchandiseLevels[n];
-                a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", mln.description));
+                MerchandiseLevel keyLevel = MerchandiseLevels[n];
+                a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", keyLevel.description));
             }
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Vendor Description Sort"));
             a.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Item Attributes", "Brand Description Sort"));
@@ -296,12 +296,12 @@ namespace jaldatec
             a.AttributeHierarchyVisible = false;
 
             r = new AttributeRelationship(SubLevel);
-            a4.AttributeRelationships.Add(r);
-            a4.AttributeHierarchyVisible = false;
+            articleAttribute.AttributeRelationships.Add(r);
+            articleAttribute.AttributeHierarchyVisible = false;
 
             r = new AttributeRelationship("Brand " + SubLevel);
-            a5z.AttributeRelationships.Add(r);
-            a5z.AttributeHierarchyVisible = false;
+            brandArticleAttribute.AttributeRelationships.Add(r);
+            brandArticleAttribute.AttributeHierarchyVisible = false;
 
 
 
@@ -342,24 +342,24 @@ namespace jaldatec
 
 
             // Add dimension to cube
-            int qq = c.Dimensions.IndexOf("Brand Model");
-            CubeDimension xcube1 = c.Dimensions.Add("Merchandise Variant");
-            c.Dimensions.Move(xcube1, qq + 1);
+            int brandModelIndex = c.Dimensions.IndexOf("Brand Model");
+            CubeDimension cubeDimension = c.Dimensions.Add("Merchandise Variant");
+            c.Dimensions.Move(cubeDimension, brandModelIndex + 1);
             RegularMeasureGroupDimension rm1;
             MeasureGroupAttribute ma1;
 
             // Add relationship to measure groups
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("ILE").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsHorizontal Component"));
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("VE").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "PfsVertical Component"));
@@ -367,18 +367,18 @@ namespace jaldatec
 
             if (c.MeasureGroups.ContainsName("VE Right"))
             {
-                rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+                rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
                 c.MeasureGroups.Find("VE Right").Dimensions.Add(rm1);
-                ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+                ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
                 ma1.Type = MeasureGroupAttributeType.Granularity;
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "Item No_"));
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "PfsVertical Component"));
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact VE", "PfsHorizontal Component"));
             }
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("ILE Sales Price").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
@@ -386,9 +386,9 @@ namespace jaldatec
 
             if (c.MeasureGroups.ContainsName("ILE Right"))
             {
-                rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+                rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
                 c.MeasureGroups.Find("ILE Right").Dimensions.Add(rm1);
-                ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+                ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
                 ma1.Type = MeasureGroupAttributeType.Granularity;
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "Item No_"));
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE", "PfsVertical Component"));
@@ -397,18 +397,18 @@ namespace jaldatec
 
             if (c.MeasureGroups.ContainsName("ILE Sales Price Right"))
             {
-                rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+                rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
                 c.MeasureGroups.Find("ILE Sales Price Right").Dimensions.Add(rm1);
-                ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+                ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
                 ma1.Type = MeasureGroupAttributeType.Granularity;
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "Item No_"));
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsVertical Component"));
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Sales Price", "PfsHorizontal Component"));
             }
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("ILEPP").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILEPP", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILEPP", "PfsVertical Component"));
@@ -416,58 +416,58 @@ namespace jaldatec
 
             if (c.MeasureGroups.ContainsName("ILE Units Tallied"))
             {
-                rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+                rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
                 c.MeasureGroups.Find("ILE Units Tallied").Dimensions.Add(rm1);
-                ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+                ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
                 ma1.Type = MeasureGroupAttributeType.Granularity;
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied", "Item No_"));
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied", "PfsVertical Component"));
                 ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied", "PfsHorizontal Component"));
             }
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("ILE Units Tallied Sales Price").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied Sales Price", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied Sales Price", "PfsVertical Component"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Units Tallied Sales Price", "PfsHorizontal Component"));
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("ILE Current Supplies").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Current Supplies", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Current Supplies", "PfsVertical Component"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact ILE Current Supplies", "PfsHorizontal Component"));
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("Nav Purchase Line").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase", "PfsVertical Component"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase", "PfsHorizontal Component"));
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("Vw Purchase Ile 2").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase ile", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase ile", "PfsVertical Component"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact Purchase ile", "PfsHorizontal Component"));
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("Vw Trans Line Hour").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact trans line hour", "No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact trans line hour", "Vertical Component Code"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact trans line hour", "Horizontal Component Code"));
 
-            rm1 = new RegularMeasureGroupDimension(xcube1.ID);
+            rm1 = new RegularMeasureGroupDimension(cubeDimension.ID);
             c.MeasureGroups.Find("Fact QTR").Dimensions.Add(rm1);
-            ma1 = rm1.Attributes.Add(xcube1.Dimension.Attributes["Maat"].ID);
+            ma1 = rm1.Attributes.Add(cubeDimension.Dimension.Attributes["Maat"].ID);
             ma1.Type = MeasureGroupAttributeType.Granularity;
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "Item No_"));
             ma1.KeyColumns.Add(CreateDataItem(view, "dbo_fact QTR", "PfsVertical Component"));

@@ -13,21 +13,21 @@ namespace jaldatec
         private static void UpdateSalesAttributes270()
         {
             Cube c;
-            CubeDimension t;
+            CubeDimension existingCubeDimension;
 
             c = db.Cubes.Find("Logistics");
             if (c == null)
             {
                 return;
             }
-            t = c.Dimensions.FindByName("Sales Attributes");
-            if (t == null)
+            existingCubeDimension = c.Dimensions.FindByName("Sales Attributes");
+            if (existingCubeDimension == null)
             {
                 return;
             }
             wait.Message("Updating [Sales Attributes]");
 
-            c.Dimensions.Remove(t);
+            c.Dimensions.Remove(existingCubeDimension);
 
             Microsoft.AnalysisServices.Dimension d;
             d = db.Dimensions.FindByName("Sales Attributes");
@@ -117,22 +117,22 @@ namespace jaldatec
                 artikelPara.AttributeHierarchyVisible = false;
             }
 
-            DimensionAttribute artikelORG=null;
+            DimensionAttribute nativeArtikel=null;
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"))
             {
-                artikelORG = d.Attributes.Add("Native Artikel");
-                artikelORG.Name = GetMapping("Native Artikel");
-                artikelORG.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
-                artikelORG.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
-                artikelORG.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Posting Date"));
-                artikelORG.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
-                artikelORG.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
-                artikelORG.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
-                artikelORG.AttributeHierarchyVisible = false;
+                nativeArtikel = d.Attributes.Add("Native Artikel");
+                nativeArtikel.Name = GetMapping("Native Artikel");
+                nativeArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
+                nativeArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
+                nativeArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Posting Date"));
+                nativeArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
+                nativeArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
+                nativeArtikel.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
+                nativeArtikel.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Artikelnr Leverancier");
-                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) artikelORG.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) nativeArtikel.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("Submaat");
-                artikelORG.AttributeRelationships.Add(ar);
+                nativeArtikel.AttributeRelationships.Add(ar);
             }
 
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Kleur Leverancier"))
@@ -180,34 +180,34 @@ namespace jaldatec
                 key.AttributeRelationships.Add(ar);
             }
 
-            DimensionAttribute filiaalArtikelPara=null;
+            DimensionAttribute filiaalArtikel2=null;
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"))
             {
-                filiaalArtikelPara = d.Attributes.Add("Filiaal Artikel2");
-                filiaalArtikelPara.Name = GetMapping("Filiaal Artikel2");
-                filiaalArtikelPara.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location Code"));
-                filiaalArtikelPara.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Type"));
-                filiaalArtikelPara.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
-                filiaalArtikelPara.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
-                filiaalArtikelPara.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
-                filiaalArtikelPara.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
-                filiaalArtikelPara.AttributeHierarchyVisible = false;
+                filiaalArtikel2 = d.Attributes.Add("Filiaal Artikel2");
+                filiaalArtikel2.Name = GetMapping("Filiaal Artikel2");
+                filiaalArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location Code"));
+                filiaalArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Type"));
+                filiaalArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
+                filiaalArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
+                filiaalArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
+                filiaalArtikel2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
+                filiaalArtikel2.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Filiaal Artikel2");
                 key.AttributeRelationships.Add(ar);
             }
 
-            DimensionAttribute artikelPARA=null;
+            DimensionAttribute artikel2=null;
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"))
             {
-                artikelPARA = d.Attributes.Add("Artikel2");
-                artikelPARA.Name = GetMapping("Artikel2");
-                artikelPARA.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Type"));
-                artikelPARA.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Code"));
-                artikelPARA.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
-                artikelPARA.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
-                artikelPARA.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
-                artikelPARA.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
-                artikelPARA.AttributeHierarchyVisible = false;
+                artikel2 = d.Attributes.Add("Artikel2");
+                artikel2.Name = GetMapping("Artikel2");
+                artikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Type"));
+                artikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Code"));
+                artikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
+                artikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
+                artikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
+                artikel2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
+                artikel2.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Artikel2");
                 key.AttributeRelationships.Add(ar);
             }
@@ -244,40 +244,40 @@ namespace jaldatec
                 artikelPara.AttributeHierarchyVisible = false;
             }
 
-            DimensionAttribute artikelORG2=null;
+            DimensionAttribute nativeArtikel2=null;
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"))
             {
-                artikelORG2 = d.Attributes.Add("Native Artikel2");
-                artikelORG2.Name = GetMapping("Native Artikel2");
-                artikelORG2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
-                artikelORG2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
-                artikelORG2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
-                artikelORG2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
-                artikelORG2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
-                artikelORG2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
-                artikelORG2.AttributeHierarchyVisible = false;
+                nativeArtikel2 = d.Attributes.Add("Native Artikel2");
+                nativeArtikel2.Name = GetMapping("Native Artikel2");
+                nativeArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
+                nativeArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
+                nativeArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
+                nativeArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
+                nativeArtikel2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
+                nativeArtikel2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
+                nativeArtikel2.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Artikelnr Leverancier2");
-                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) artikelORG2.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) nativeArtikel2.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("Submaat2");
-                artikelORG2.AttributeRelationships.Add(ar);
+                nativeArtikel2.AttributeRelationships.Add(ar);
             }
 
-            DimensionAttribute artikelPARA2=null;
+            DimensionAttribute eArtikel=null;
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"))
             {
-                artikelPARA2 = d.Attributes.Add("eArtikel");
-                artikelPARA2.Name = GetMapping("eArtikel");
-                artikelPARA2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
-                artikelPARA2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
-                artikelPARA2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
-                artikelPARA2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
-                artikelPARA2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
-                artikelPARA2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
-                artikelPARA2.AttributeHierarchyVisible = false;
+                eArtikel = d.Attributes.Add("eArtikel");
+                eArtikel.Name = GetMapping("eArtikel");
+                eArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
+                eArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
+                eArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
+                eArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
+                eArtikel.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_"));
+                eArtikel.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Item No_");
+                eArtikel.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("eArtikelnr Leverancier");
-                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) artikelPARA2.AttributeRelationships.Add(ar);
+                if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Artikelnr Leverancier")) eArtikel.AttributeRelationships.Add(ar);
                 ar = new AttributeRelationship("eSubmaat");
-                artikelPARA2.AttributeRelationships.Add(ar);
+                eArtikel.AttributeRelationships.Add(ar);
             }
 
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Kleur Leverancier"))
@@ -429,34 +429,34 @@ namespace jaldatec
                 artikelPara.AttributeRelationships.Add(ar);
             }
 
-            DimensionAttribute artikelORG3=null;
+            DimensionAttribute nvrdOmzet2=null;
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"))
             {
-                artikelORG3 = d.Attributes.Add("NVRD Omzet2");
-                artikelORG3.Name = GetMapping("NVRD Omzet2");
-                artikelORG3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Type"));
-                artikelORG3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Code"));
-                artikelORG3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
-                artikelORG3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
-                artikelORG3.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD Description");
-                artikelORG3.AttributeHierarchyVisible = false;
+                nvrdOmzet2 = d.Attributes.Add("NVRD Omzet2");
+                nvrdOmzet2.Name = GetMapping("NVRD Omzet2");
+                nvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Type"));
+                nvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Custom Sales Origin Code"));
+                nvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
+                nvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
+                nvrdOmzet2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD Description");
+                nvrdOmzet2.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Omzettype2");
-                artikelORG3.AttributeRelationships.Add(ar);
+                nvrdOmzet2.AttributeRelationships.Add(ar);
             }
 
-            DimensionAttribute artikelORG4=null;
+            DimensionAttribute nativeNvrdOmzet2=null;
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"))
             {
-                artikelORG4 = d.Attributes.Add("Native NVRD Omzet2");
-                artikelORG4.Name = GetMapping("Native NVRD Omzet2");
-                artikelORG4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
-                artikelORG4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
-                artikelORG4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
-                artikelORG4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
-                artikelORG4.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD Description");
-                artikelORG4.AttributeHierarchyVisible = false;
+                nativeNvrdOmzet2 = d.Attributes.Add("Native NVRD Omzet2");
+                nativeNvrdOmzet2.Name = GetMapping("Native NVRD Omzet2");
+                nativeNvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type"));
+                nativeNvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
+                nativeNvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Type"));
+                nativeNvrdOmzet2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD No_"));
+                nativeNvrdOmzet2.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "NVRD Description");
+                nativeNvrdOmzet2.AttributeHierarchyVisible = false;
                 ar = new AttributeRelationship("Native Omzettype2");
-                artikelORG4.AttributeRelationships.Add(ar);
+                nativeNvrdOmzet2.AttributeRelationships.Add(ar);
             }
 
             if (ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Brand Description Sort"))
@@ -676,9 +676,9 @@ namespace jaldatec
             {
                 artikelPara = d.Attributes.Add("eVerkoopkanaal");
                 artikelPara.Name = GetMapping("eVerkoopkanaal");
-                var x= CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type2");
-                x.NullProcessing = NullProcessing.UnknownMember;
-                artikelPara.KeyColumns.Add(x);
+                var dataItem= CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Native Sales Origin Type2");
+                dataItem.NullProcessing = NullProcessing.UnknownMember;
+                artikelPara.KeyColumns.Add(dataItem);
                 artikelPara.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Code"));
                 artikelPara.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Sales Origin Description");
                 artikelPara.AttributeHierarchyVisible = false;
@@ -757,9 +757,9 @@ namespace jaldatec
                 artikelPara = d.Attributes.Add("Filiaal");
                 artikelPara.Name = GetMapping("Filiaal");
                 artikelPara.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Posting Date"));
-                var x = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location Code");
-                x.NullProcessing = NullProcessing.UnknownMember;
-                artikelPara.KeyColumns.Add(x);
+                var dataItem = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location Code");
+                dataItem.NullProcessing = NullProcessing.UnknownMember;
+                artikelPara.KeyColumns.Add(dataItem);
                 artikelPara.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location");
                 artikelPara.AttributeHierarchyVisible = false;
                 artikelPara.OrderBy = OrderBy.Key;
@@ -771,9 +771,9 @@ namespace jaldatec
             {
                 artikelPara = d.Attributes.Add("Filiaal2");
                 artikelPara.Name = GetMapping("Filiaal2");
-                var x = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location Code");
-                x.NullProcessing = NullProcessing.UnknownMember;
-                artikelPara.KeyColumns.Add(x);
+                var dataItem = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location Code");
+                dataItem.NullProcessing = NullProcessing.UnknownMember;
+                artikelPara.KeyColumns.Add(dataItem);
                 artikelPara.NameColumn = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "Location");
                 artikelPara.AttributeHierarchyVisible = false;
                 artikelPara.OrderBy = OrderBy.Key;
@@ -781,7 +781,6 @@ namespace jaldatec
 
 
 
-            if (1 == 1)
             {
                 DimensionAttribute dim = null;
                 DimensionAttribute dim2 = null;
@@ -794,7 +793,7 @@ namespace jaldatec
                 DimensionAttribute dim9 = null;
                 DimensionAttribute dim10 = null;
 
-                string primary = "";
+                string previousLevel = "";
                 for (int i = 0; i < MerchandiseLevels.Count; i++)
                 {
                     MerchandiseLevel m = MerchandiseLevels[i];
@@ -896,78 +895,59 @@ namespace jaldatec
                     }
                     for (int j = 0; j <= i; j++)
                     {
-                        MerchandiseLevel n = MerchandiseLevels[j];
-                        string same = n.description + " Code";
-                        if (!ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same))
+                        MerchandiseLevel keyLevel = MerchandiseLevels[j];
+                        string columnName = keyLevel.description + " Code";
+                        if (!ExistsDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName))
                         {
-                            same = n.description;
+                            columnName = keyLevel.description;
                         }
-                        int index = dim.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
-                        if (i == 0)
-                        {
-                            DataItem x = dim.KeyColumns[index];
-                        }
+                        dim.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
 
-                        index = dim2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
-                        if (i == 0)
-                        {
-                            DataItem x = dim2.KeyColumns[index];
-                        }
+                        dim2.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
 
-                        index = dim5.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
-                        if (i == 0)
-                        {
-                            DataItem x = dim5.KeyColumns[index];
-                        }
+                        dim5.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
 
-                        index = dim6.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
+                        dim6.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
                         if (i == 0)
                         {
-                            DataItem x = dim6.KeyColumns[index];
                             if (j ==0)
                             {
-                                index = dim10.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "EersteNiveau"));
+                                dim10.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "EersteNiveau"));
                             }
                             else
                             {
-                                index = dim10.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
+                                dim10.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
                             }
                         }
 
-                        index = dim4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
+                        dim4.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
                         if (i == 0)
                         {
-                            DataItem x = dim4.KeyColumns[index];
                             if (j == 0)
                             {
-                                index = dim8.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "EersteNiveau"));
+                                dim8.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "EersteNiveau"));
                             }
                             else
                             {
-                                index = dim8.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
+                                dim8.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
                             }
                         }
 
-                        index = dim3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
-                        if (i == 0)
-                        {
-                            DataItem x = dim3.KeyColumns[index];
-                        }
+                        dim3.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
 
-                        index = dim7.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
+                        dim7.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
                         if (i == 0)
                         {
-                            DataItem x = dim7.KeyColumns[index];
                             if (j == 0)
                             {
-                                var y = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "EersteNiveau");
-                                y.NullProcessing = NullProcessing.UnknownMember;
-                                int z = dim9.KeyColumns.Add(y);
+                                var dataItem = CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", "EersteNiveau");
+                                dataItem.NullProcessing = NullProcessing.UnknownMember;
+                                dim9.KeyColumns.Add(dataItem);
                                 
                             }
                             else
                             {
-                                index = dim9.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", same));
+                                dim9.KeyColumns.Add(CreateDataItem(db.DataSourceViews[0], "dbo_dim Sales Attributes", columnName));
                             }
                         }
                     }
@@ -1005,40 +985,40 @@ namespace jaldatec
 
                     if (i >0)
                     {
-                        ar = new AttributeRelationship(primary);
+                        ar = new AttributeRelationship(previousLevel);
                         dim.AttributeRelationships.Add(ar);
-                        ar = new AttributeRelationship("Native " + primary);
+                        ar = new AttributeRelationship("Native " + previousLevel);
                         dim2.AttributeRelationships.Add(ar);
-                        ar = new AttributeRelationship("Filiaal " + primary);
+                        ar = new AttributeRelationship("Filiaal " + previousLevel);
                         dim5.AttributeRelationships.Add(ar);
-                        ar = new AttributeRelationship("Filiaal " + primary + "2");
+                        ar = new AttributeRelationship("Filiaal " + previousLevel + "2");
                         dim6.AttributeRelationships.Add(ar);
-                        ar = new AttributeRelationship(primary + "2");
+                        ar = new AttributeRelationship(previousLevel + "2");
                         dim4.AttributeRelationships.Add(ar);
-                        ar = new AttributeRelationship("Native " + primary + "2");
+                        ar = new AttributeRelationship("Native " + previousLevel + "2");
                         dim3.AttributeRelationships.Add(ar);
 
-                        ar = new AttributeRelationship("e" + primary);
+                        ar = new AttributeRelationship("e" + previousLevel);
                         dim7.AttributeRelationships.Add(ar);
                     }
 
-                    primary = MerchandiseLevels[i].description;
+                    previousLevel = MerchandiseLevels[i].description;
                 }
 
-                ar = new AttributeRelationship(primary);
+                ar = new AttributeRelationship(previousLevel);
                 artikel.AttributeRelationships.Add(ar);
-                ar = new AttributeRelationship("Native " + primary);
-                artikelORG.AttributeRelationships.Add(ar);
-                ar = new AttributeRelationship("Filiaal " + primary);
+                ar = new AttributeRelationship("Native " + previousLevel);
+                nativeArtikel.AttributeRelationships.Add(ar);
+                ar = new AttributeRelationship("Filiaal " + previousLevel);
                 filiaalArtikel.AttributeRelationships.Add(ar);
-                ar = new AttributeRelationship("Filiaal " + primary+"2");
-                filiaalArtikelPara.AttributeRelationships.Add(ar);
-                ar = new AttributeRelationship(primary+"2");
-                artikelPARA.AttributeRelationships.Add(ar);
-                ar = new AttributeRelationship("Native " + primary+"2");
-                artikelORG2.AttributeRelationships.Add(ar);
-                ar = new AttributeRelationship("e" + primary);
-                artikelPARA2.AttributeRelationships.Add(ar);
+                ar = new AttributeRelationship("Filiaal " + previousLevel+"2");
+                filiaalArtikel2.AttributeRelationships.Add(ar);
+                ar = new AttributeRelationship(previousLevel+"2");
+                artikel2.AttributeRelationships.Add(ar);
+                ar = new AttributeRelationship("Native " + previousLevel+"2");
+                nativeArtikel2.AttributeRelationships.Add(ar);
+                ar = new AttributeRelationship("e" + previousLevel);
+                eArtikel.AttributeRelationships.Add(ar);
 
             }
 
